@@ -1,0 +1,861 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Collections;
+using System.Data;
+using System.Diagnostics;
+using System.Windows.Forms;
+using System.Reflection;
+using System.ComponentModel;
+using MySql.Data.MySqlClient;
+using System.ServiceProcess;
+
+using System.Security.Cryptography;
+using System.Globalization;
+using System.Runtime.CompilerServices;
+using System.CodeDom.Compiler;
+using System.Security;
+using System.Text;
+using System.ServiceProcess.Design;
+using System.Collections.Generic;
+using System.Resources;
+using System.ComponentModel.Design;
+using System.Security.Permissions;
+using System.ComponentModel.Design.Serialization;
+
+namespace Startup.Properties
+{
+	[DebuggerNonUserCode]
+	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+	internal class Resources
+	{
+		internal Resources()
+		{
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static ResourceManager ResourceManager
+		{
+			get
+			{
+				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
+				if (flag)
+				{
+					ResourceManager resourceManager = new ResourceManager("Startup.Properties.Resources", typeof(Resources).Assembly);
+					Resources.resourceMan = resourceManager;
+				}
+				return Resources.resourceMan;
+			}
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		internal static CultureInfo Culture
+		{
+			get
+			{
+				return Resources.resourceCulture;
+			}
+			set
+			{
+				Resources.resourceCulture = value;
+			}
+		}
+
+		private static ResourceManager resourceMan;
+
+		private static CultureInfo resourceCulture;
+	}
+}
+namespace Startup
+{
+	public class Bootstrap : Form
+	{
+		public Bootstrap()
+		{
+			this.filename = Directory.GetCurrentDirectory() + "\\Crystal.exe";
+			bool flag = File.Exists(Directory.GetCurrentDirectory() + "\\dbinfo.ini");
+			if (flag)
+			{
+				this.dbinfofile = Directory.GetCurrentDirectory() + "\\dbinfo.ini";
+			}
+			string systemDirectory = Environment.SystemDirectory;
+			bool flag2 = this.debug;
+			if (flag2)
+			{
+				MessageBox.Show("System Dir = " + systemDirectory);
+			}
+			this.inifile = systemDirectory + "\\insight.ini";
+			bool flag3 = File.Exists(Directory.GetCurrentDirectory() + "\\insight.ini");
+			if (flag3)
+			{
+				this.inifile = Directory.GetCurrentDirectory() + "\\insight.ini";
+			}
+			bool flag4 = !this.debug;
+			if (flag4)
+			{
+				this.debug = "1".Equals(this.getIniValue("debug"));
+			}
+			bool flag5 = this.debug;
+			if (flag5)
+			{
+				MessageBox.Show("Current Dir = " + Directory.GetCurrentDirectory());
+			}
+			this.InitializeComponent();
+			base.Hide();
+			this.textBox1.LostFocus += new EventHandler(this.tb_LF);
+			bool flag6 = !File.Exists(this.inifile);
+			if (flag6)
+			{
+				this.Show1();
+			}
+			else
+			{
+				string text = this.getIniValue("DataSource");
+				bool flag7 = this.debug;
+				if (flag7)
+				{
+					MessageBox.Show("Using ini file located at " + this.inifile);
+				}
+				bool flag8 = text == null;
+				if (flag8)
+				{
+					this.Show1();
+				}
+				else
+				{
+					this.textBox1.Text = text;
+					BackgroundWorker backgroundWorker = new BackgroundWorker();
+					backgroundWorker.WorkerReportsProgress = true;
+					backgroundWorker.DoWork += this.bw_DoWork;
+					backgroundWorker.ProgressChanged += this.bw_ProgressChanged;
+					backgroundWorker.RunWorkerCompleted += this.bw_RunWorkerCompleted;
+					backgroundWorker.RunWorkerAsync();
+					base.Show();
+				}
+			}
+		}
+
+		private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			try
+			{
+				bool flag = this.server_found && File.Exists(this.filename);
+				if (flag)
+				{
+					ProcessStartInfo processStartInfo = new ProcessStartInfo();
+					processStartInfo.FileName = this.filename;
+					processStartInfo.UseShellExecute = true;
+					processStartInfo.ErrorDialog = true;
+					Process.Start(processStartInfo);
+					base.Close();
+				}
+				else
+				{
+					this.Show1();
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, "Unable to start Crystal PM. " + ex);
+			}
+		}
+
+		private void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
+		{
+			int progressPercentage = e.ProgressPercentage;
+			int num = progressPercentage;
+			switch (num)
+			{
+			case 20:
+				this.label2.Text = "A new version of the code is available.";
+				break;
+			case 30:
+				this.label2.Text = "No valid version of the code is available";
+				break;
+			case 60:
+				this.label1.Text = this.displayFilename;
+				break;
+			default:
+				this.Text = "Please Wait While Crystal Practice Management Installs an Update.";
+				break;
+			}
+		}
+
+		static Bootstrap()
+		{
+			Bootstrap.dic.Add(new string(new char[] { 'D', 'a', 't', 'a', 'b', 'a', 's', 'e' }), "<encrypted-database>");
+			Bootstrap.dic.Add(new string(new char[] { 'I', 'n', 'i', 't', 'V', 'e', 'c', 't', 'o', 'r' }), "<encrypted-init-vector>");
+			Bootstrap.dic.Add(new string(new char[] { 'P', 'a', 's', 's', 'P', 'h', 'r', 'a', 's', 'e' }), "<encrypted-pass-phrase>");
+			Bootstrap.dic.Add(new string(new char[] { 'U', 's', 'e', 'r', 'I', 'D' }), "<encrypted-user-id>");
+			Bootstrap.dic.Add(new string(new char[] { 'P', 'a', 's', 's', 'w', 'o', 'r', 'd' }), "<encrypted-password>");
+		}
+
+		public static string IPv6String(string encrypted)
+		{
+			string text = "127.0.0.1";
+			bool flag = string.IsNullOrEmpty(encrypted);
+			string text2;
+			if (flag)
+			{
+				text2 = string.Empty;
+			}
+			else
+			{
+				RijndaelEnhanced rijndaelEnhanced = new RijndaelEnhanced(text, text + text);
+				text2 = rijndaelEnhanced.Decrypt(encrypted);
+			}
+			return text2;
+		}
+
+		public static string getCrystalIPv6(string hostName)
+		{
+			return Bootstrap.IPv6String(Bootstrap.getHostName(hostName));
+		}
+
+		private static string getHostName(string name)
+		{
+			return Bootstrap.dic[name];
+		}
+
+		public static string PassPhrase
+		{
+			get
+			{
+				return Bootstrap.getCrystalIPv6("PassPhrase");
+			}
+		}
+
+		public static string InitVector
+		{
+			get
+			{
+				return Bootstrap.getCrystalIPv6("InitVector");
+			}
+		}
+
+		public static string Database
+		{
+			get
+			{
+				return Bootstrap.getCrystalIPv6("Database");
+			}
+		}
+
+		public static string UserID
+		{
+			get
+			{
+				return Bootstrap.getCrystalIPv6("UserID");
+			}
+		}
+
+		public static string Password
+		{
+			get
+			{
+				return Bootstrap.getCrystalIPv6("Password");
+			}
+		}
+
+		private void bw_DoWork(object sender, DoWorkEventArgs e)
+		{
+			string[] array = new string[0];
+			try
+			{
+				BackgroundWorker backgroundWorker = (BackgroundWorker)sender;
+				string text = Bootstrap.UserID;
+				string text2 = Bootstrap.Password;
+				string text3 = Bootstrap.Database;
+				string text4 = "3306";
+				bool flag = this.dbinfofile != null;
+				if (flag)
+				{
+					bool flag2 = this.debug;
+					if (flag2)
+					{
+						MessageBox.Show("Using " + this.dbinfofile);
+					}
+					string text5 = this.getIniValue("User", this.dbinfofile);
+					bool flag3 = text5 != null && !text5.Equals("");
+					if (flag3)
+					{
+						text = text5;
+					}
+					text5 = this.getIniValue("Password", this.dbinfofile);
+					bool flag4 = text5 != null && !text5.Equals("");
+					if (flag4)
+					{
+						text2 = text5;
+					}
+					text5 = this.getIniValue("DataBase", this.dbinfofile);
+					bool flag5 = text5 != null && !text5.Equals("");
+					if (flag5)
+					{
+						text3 = text5;
+					}
+					text5 = this.getIniValue("Port", this.dbinfofile);
+					bool flag6 = text5 != null && !text5.Equals("");
+					if (flag6)
+					{
+						text4 = text5;
+					}
+				}
+				this.con = new MySqlConnection(string.Concat(new string[]
+				{
+					"Data Source=",
+					this.textBox1.Text,
+					";Database=",
+					text3,
+					";User ID=",
+					text,
+					";Password=",
+					text2,
+					";Port=",
+					text4
+				}));
+				string text6 = "select version from insightpm";
+				bool flag7 = this.debug;
+				if (flag7)
+				{
+					MessageBox.Show("Creates Query");
+				}
+				MySqlDataReader mySqlDataReader = this.runQuery(text6);
+				int num = 0;
+				bool flag8 = mySqlDataReader == null || !mySqlDataReader.Read();
+				if (flag8)
+				{
+					bool flag9 = this.debug;
+					if (flag9)
+					{
+						MessageBox.Show("Unable to Find Version From DataBase");
+					}
+					this.server_found = false;
+					return;
+				}
+				else
+				{
+					num = mySqlDataReader.GetInt32(0);
+					this.server_found = true;
+					int intIniValue = this.getIntIniValue("CurrentVersion");
+					bool flag10 = this.debug;
+					if (flag10)
+					{
+						MessageBox.Show(string.Concat(new object[] { "Old Version is ", intIniValue, " New Version is ", num }));
+					}
+					bool flag11 = num != intIniValue;
+					if (flag11)
+					{
+						bool flag12 = this.debug;
+						if (flag12)
+						{
+							MessageBox.Show("Preparing to Download new version");
+						}
+						backgroundWorker.ReportProgress(10);
+						try
+						{
+							bool flag13 = this.debug;
+							if (flag13)
+							{
+								MessageBox.Show("Searching for current instances");
+							}
+							Process[] processesByName = Process.GetProcessesByName("Crystal");
+							bool flag14 = processesByName.Length != 0;
+							if (flag14)
+							{
+								MessageBox.Show("There is a new version of Crystal available.  Please shutdown all Crystal PM Clients, so that the new version can be installed.\r\n  (Please click OK after closing all clients)", "Please exit all instances of Crystal PM");
+								processesByName = Process.GetProcessesByName("Crystal");
+								for (int i = 0; i < processesByName.Length; i++)
+								{
+									try
+									{
+										processesByName[i].Kill();
+									}
+									catch (Exception ex)
+									{
+										MessageBox.Show(ex.Message + ((ex.InnerException != null) ? (" " + ex.InnerException.Message) : string.Empty));
+									}
+								}
+							}
+							bool flag15 = this.debug;
+							if (flag15)
+							{
+								MessageBox.Show("Finished Closing down current instances");
+							}
+							backgroundWorker.ReportProgress(20);
+						}
+						catch (Exception ex2)
+						{
+							MessageBox.Show("Possible Error.  Please shutdown all other instances of Crystal.exe, then press OK. " + ex2.ToString());
+						}
+						try
+						{
+							array = Bootstrap.StopServices();
+						}
+						catch (SecurityException)
+						{
+							MessageBox.Show("The current Windows User does not have enough permissions to start and stop Services.  Try running again as Administrator.");
+							return;
+						}
+						catch (UnauthorizedAccessException)
+						{
+							MessageBox.Show("The current Windows User does not have permissions to see Services.  Try running again as Administrator.");
+							return;
+						}
+						catch (InvalidOperationException ex3)
+						{
+							bool flag16 = ex3.InnerException != null && ex3.InnerException is Win32Exception;
+							if (flag16)
+							{
+								Win32Exception ex4 = (Win32Exception)ex3.InnerException;
+								switch (ex4.NativeErrorCode)
+								{
+								case 1058:
+									MessageBox.Show("Can not install service right now because it is in the process of being removed.  Please reboot your computer to complete the removal process.");
+									return;
+								case 1053:
+									MessageBox.Show("An error was encountered while starting the service, check Windows Event Log.");
+									return;
+								default:
+									MessageBox.Show(ex3.Message + ((ex3.InnerException != null) ? (" " + ex3.InnerException.Message) : string.Empty));
+									return;
+								}
+							}
+							MessageBox.Show(ex3.Message + ((ex3.InnerException != null) ? (" " + ex3.InnerException.Message) : string.Empty));
+							return;
+						}
+						catch (Exception ex5)
+						{
+							MessageBox.Show(ex5.Message + ((ex5.InnerException != null) ? (" " + ex5.InnerException.Message) : string.Empty));
+							return;
+						}
+						bool flag17 = this.debug;
+						if (flag17)
+						{
+							MessageBox.Show("Grabbing lastest files from database");
+						}
+						this.grabUpdate(backgroundWorker);
+						bool flag18 = this.debug;
+						if (flag18)
+						{
+							MessageBox.Show("Setting current version to " + num);
+						}
+						this.setIniValue("CurrentVersion", "" + num);
+					}
+					bool flag19 = this.debug;
+					if (flag19)
+					{
+						MessageBox.Show("Checking for crystal.exe");
+					}
+					bool flag20 = !File.Exists(this.filename);
+					if (flag20)
+					{
+						bool flag21 = this.debug;
+						if (flag21)
+						{
+							MessageBox.Show("No crystal.exe is found");
+						}
+						backgroundWorker.ReportProgress(30);
+						this.grabUpdate(backgroundWorker);
+						this.setIniValue("CurrentVersion", "" + num);
+					}
+				}
+			}
+			catch (Exception ex6)
+			{
+				MessageBox.Show("Unable to start Crystal PM. " + ex6);
+			}
+			bool flag22 = array.Length != 0;
+			if (flag22)
+			{
+				Bootstrap.StartServices(array);
+			}
+			bool flag23 = this.debug;
+			if (flag23)
+			{
+				MessageBox.Show("Finished");
+			}
+		}
+
+		public void tb_LF(object sender, EventArgs e)
+		{
+			this.setIniValue("DataSource", this.textBox1.Text);
+		}
+
+		public void Show1()
+		{
+			this.label1.Text = "Problem Contacting Server.  Please Enter Server Name:";
+			this.textBox1.Enabled = true;
+			this.button1.Enabled = true;
+			this.textBox1.Focus();
+			base.Show();
+		}
+
+		private void grabUpdate(BackgroundWorker bw)
+		{
+			string text = "select name,data from insight_files";
+			MySqlDataReader mySqlDataReader = this.runQuery(text);
+			bool flag = mySqlDataReader != null;
+			if (flag)
+			{
+				bool flag2 = mySqlDataReader.Read();
+				if (flag2)
+				{
+					do
+					{
+						string @string = mySqlDataReader.GetString(0);
+						bool flag3 = this.debug;
+						if (flag3)
+						{
+							MessageBox.Show("Saving " + @string);
+						}
+						byte[] blob = this.getBlob(mySqlDataReader, 1);
+						this.saveFile(@string, blob, bw);
+					}
+					while (mySqlDataReader.Read());
+				}
+			}
+		}
+
+		private void saveFile(string filename, byte[] bytes, BackgroundWorker bw)
+		{
+			try
+			{
+				bw.ReportProgress(60);
+				this.displayFilename = filename;
+				string currentDirectory = Directory.GetCurrentDirectory();
+				string basePath = Path.GetFullPath(currentDirectory).TrimEnd('\\') + "\\";
+				string fullPath = Path.GetFullPath(currentDirectory + "\\" + filename);
+				bool inside = fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+				if (!inside)
+				{
+					MessageBox.Show("Unable to Save File " + filename);
+					return;
+				}
+				try
+				{
+					bool flag = File.Exists(fullPath);
+					if (flag)
+					{
+						File.Delete(fullPath);
+					}
+				}
+				catch (Exception)
+				{
+				}
+				FileStream fileStream = File.OpenWrite(fullPath);
+				fileStream.Write(bytes, 0, bytes.Length);
+				fileStream.Close();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show("Unable to Save File " + filename);
+			}
+		}
+
+		private byte[] getBlob(MySqlDataReader dr, int colnum)
+		{
+			byte[] array;
+			try
+			{
+				bool flag = dr.GetDataTypeName(colnum).Equals("text");
+				if (flag)
+				{
+					string @string = dr.GetString(colnum);
+					Encoding encoding = Encoding.GetEncoding(1252);
+					byte[] bytes = encoding.GetBytes(@string);
+					array = bytes;
+				}
+				else
+				{
+					array = (byte[])dr.GetValue(colnum);
+				}
+			}
+			catch (Exception)
+			{
+				array = null;
+			}
+			return array;
+		}
+
+		private MySqlDataReader runQuery(string query)
+		{
+			MySqlCommand mySqlCommand = new MySqlCommand(query, this.con);
+			try
+			{
+				this.con.Close();
+				this.con.Open();
+				return mySqlCommand.ExecuteReader(CommandBehavior.CloseConnection);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error:" + ex);
+			}
+			return null;
+		}
+
+		public int getIntIniValue(string value)
+		{
+			string iniValue = this.getIniValue(value);
+			bool flag = iniValue == null || iniValue.Equals("");
+			int num;
+			if (flag)
+			{
+				num = 0;
+			}
+			else
+			{
+				try
+				{
+					num = int.Parse(iniValue);
+				}
+				catch (Exception)
+				{
+					num = 0;
+				}
+			}
+			return num;
+		}
+
+		public string getIniValue(string value)
+		{
+			return this.getIniValue(value, this.inifile);
+		}
+
+		public string getIniValue(string value, string fileloc)
+		{
+			try
+			{
+				StreamReader streamReader = new StreamReader(fileloc);
+				try
+				{
+					int num = 0;
+					string text;
+					while ((text = streamReader.ReadLine()) != null)
+					{
+						bool flag = text.StartsWith(value + '=');
+						if (flag)
+						{
+							return text.Substring(value.Length + 1);
+						}
+						num++;
+					}
+				}
+				finally
+				{
+					streamReader.Close();
+				}
+			}
+			catch (Exception)
+			{
+			}
+			return null;
+		}
+
+		public void setIniValue(string pattern, string value)
+		{
+			try
+			{
+				StreamReader streamReader = new StreamReader(this.inifile);
+				ArrayList arrayList = new ArrayList();
+				int num = 0;
+				bool flag = false;
+				string text;
+				while ((text = streamReader.ReadLine()) != null)
+				{
+					bool flag2 = text.StartsWith(pattern + '=');
+					if (flag2)
+					{
+						bool flag3 = !flag;
+						if (flag3)
+						{
+							flag = true;
+							arrayList.Add(pattern + '=' + value);
+						}
+					}
+					else
+					{
+						arrayList.Add(text);
+					}
+					num++;
+				}
+				streamReader.Close();
+				bool flag4 = !flag;
+				if (flag4)
+				{
+					arrayList.Add(pattern + '=' + value);
+				}
+				StreamWriter streamWriter = new StreamWriter(this.inifile);
+				string[] array = (string[])arrayList.ToArray(Type.GetType("System.String"));
+				for (num = 0; num < array.Length; num++)
+				{
+					streamWriter.WriteLine(array[num]);
+				}
+				streamWriter.Flush();
+				streamWriter.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error:" + ex);
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				bool flag = this.components != null;
+				if (flag)
+				{
+					this.components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(Bootstrap));
+			this.textBox1 = new TextBox();
+			this.label1 = new Label();
+			this.button1 = new Button();
+			this.label2 = new Label();
+			this.pictureBox1 = new PictureBox();
+			((ISupportInitialize)this.pictureBox1).BeginInit();
+			base.SuspendLayout();
+			this.textBox1.Enabled = false;
+			this.textBox1.Location = new Point(136, 240);
+			this.textBox1.Name = "textBox1";
+			this.textBox1.Size = new Size(208, 26);
+			this.textBox1.TabIndex = 0;
+			this.label1.Location = new Point(12, 216);
+			this.label1.Name = "label1";
+			this.label1.Size = new Size(456, 23);
+			this.label1.TabIndex = 1;
+			this.label1.Text = "Connecting to Server...";
+			this.label1.TextAlign = ContentAlignment.MiddleCenter;
+			this.button1.BackColor = SystemColors.Control;
+			this.button1.Enabled = false;
+			this.button1.Location = new Point(196, 268);
+			this.button1.Name = "button1";
+			this.button1.Size = new Size(88, 30);
+			this.button1.TabIndex = 2;
+			this.button1.Text = "Connect";
+			this.button1.UseVisualStyleBackColor = false;
+			this.button1.Click += new EventHandler(this.button1_Click);
+			this.label2.AutoSize = true;
+			this.label2.Font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
+			this.label2.Location = new Point(78, 192);
+			this.label2.Name = "label2";
+			this.label2.Size = new Size(321, 19);
+			this.label2.TabIndex = 7;
+			this.label2.Text = "Copyright 2002-2013, Solvator Solutions Inc.";
+			this.label2.TextAlign = ContentAlignment.TopCenter;
+			this.pictureBox1.Image = (Image)componentResourceManager.GetObject("pictureBox1.Image");
+			this.pictureBox1.Location = new Point(92, 8);
+			this.pictureBox1.Name = "pictureBox1";
+			this.pictureBox1.Size = new Size(296, 181);
+			this.pictureBox1.TabIndex = 5;
+			this.pictureBox1.TabStop = false;
+			base.AcceptButton = this.button1;
+			base.AutoScaleBaseSize = new Size(8, 19);
+			this.BackColor = Color.White;
+			base.ClientSize = new Size(472, 301);
+			base.Controls.Add(this.label2);
+			base.Controls.Add(this.button1);
+			base.Controls.Add(this.label1);
+			base.Controls.Add(this.textBox1);
+			base.Controls.Add(this.pictureBox1);
+			this.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			base.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
+			base.Name = "Bootstrap";
+			this.Text = "Crystal Practice Management";
+			((ISupportInitialize)this.pictureBox1).EndInit();
+			base.ResumeLayout(false);
+			base.PerformLayout();
+		}
+
+		[STAThread]
+		private static void Main()
+		{
+			Application.Run(new Bootstrap());
+		}
+
+		private void button1_Click(object sender, EventArgs e)
+		{
+			this.textBox1.Enabled = false;
+			this.button1.Enabled = false;
+			this.label1.Text = "Connecting to Database...";
+			try
+			{
+				BackgroundWorker backgroundWorker = new BackgroundWorker();
+				backgroundWorker.WorkerReportsProgress = true;
+				backgroundWorker.DoWork += this.bw_DoWork;
+				backgroundWorker.ProgressChanged += this.bw_ProgressChanged;
+				backgroundWorker.RunWorkerCompleted += this.bw_RunWorkerCompleted;
+				backgroundWorker.RunWorkerAsync();
+			}
+			catch (Exception)
+			{
+				this.Show1();
+			}
+		}
+
+		public static string[] StopServices()
+		{
+			List<string> list = new List<string>();
+			string currentDirectory = Directory.GetCurrentDirectory();
+			ServiceController[] services = ServiceController.GetServices();
+			foreach (ServiceController serviceController in services)
+			{
+				bool flag = serviceController.ServiceName.StartsWith("CrystalEpp");
+				if (flag)
+				{
+					bool flag2 = serviceController.Status == ServiceControllerStatus.Running;
+					if (flag2)
+					{
+						serviceController.Stop();
+						list.Add(serviceController.ServiceName);
+					}
+				}
+			}
+			return list.ToArray();
+		}
+
+		public static void StartServices(string[] serviceNames)
+		{
+			foreach (string text in serviceNames)
+			{
+				ServiceController serviceController = new ServiceController(text);
+				serviceController.Start();
+			}
+		}
+
+		private MySqlConnection con;
+
+		private TextBox textBox1;
+
+		private Label label1;
+
+		private Button button1;
+
+		private Label label2;
+
+		private PictureBox pictureBox1;
+
+		private string inifile;
+
+		private string dbinfofile;
+
+		private string filename;
+
+		private bool server_found;
+
+		private static Dictionary<string, string> dic = new Dictionary<string, string>();
+
+		private string displayFilename;
+
+		private Container components = null;
+
+		private bool debug = false;
+	}
+}
