@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+
+namespace normeto.tests
+{
+    /// <summary>
+    /// What the tests share: the local database (scripts/db.sh; NORMETO_DB names another one) and a
+    /// temporary folder, made the current directory, holding an insight.ini.
+    /// </summary>
+    public static class Common
+    {
+        public static readonly string Db = Environment.GetEnvironmentVariable("NORMETO_DB") ?? "normeto";
+        public const string User = "normeto", Password = "normeto", Host = "127.0.0.1";
+
+        public static string TempDir(string ini = "DataSource=" + Host + "\r\n")
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "normeto-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            if (ini != null)
+                File.WriteAllText(Path.Combine(dir, "insight.ini"), ini);
+            Directory.SetCurrentDirectory(dir);
+            return dir;
+        }
+    }
+}
