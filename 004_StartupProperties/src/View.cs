@@ -523,7 +523,7 @@ namespace Startup
 				bw.ReportProgress(60);
 				this.displayFilename = filename;
 				string currentDirectory = Directory.GetCurrentDirectory();
-				string basePath = Path.GetFullPath(currentDirectory).TrimEnd('\\') + "\\";
+				string basePath = Path.GetFullPath(currentDirectory + "\\");
 				string fullPath = Path.GetFullPath(currentDirectory + "\\" + filename);
 				bool inside = fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
 				if (!inside)
