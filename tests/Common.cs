@@ -21,5 +21,12 @@ namespace normeto.tests
             Directory.SetCurrentDirectory(dir);
             return dir;
         }
+
+        /// <summary>The library as the main program opens it, in a new folder with insight.ini.</summary>
+        public static normeto.libs.NORMETOAdmin Admin()
+        {
+            TempDir();
+            return new normeto.libs.NORMETOAdmin(Db, User, Password, Host, null);
+        }
     }
 }

@@ -56,7 +56,7 @@ namespace normeto.tests
         static T Get<T>(Bootstrap b, string field) => (T)typeof(Bootstrap).GetField(field, Any).GetValue(b);
 
         // The main program's file name, from Bootstrap's own filename field.
-        static string Name
+        internal static string Name
         {
             get
             {
@@ -168,7 +168,7 @@ namespace normeto.tests
             var b = new Bootstrap();
             Assert.True(Wait(() => b.IsDisposed && shown.Count == 7));
             var steps = new[] { "Current Dir = ", "Using ini file located at ", "Using ", "Creates Query",
-                $"Old Version is {version} New Version is {version}", "Checking for crystal.exe", "Finished" };
+                $"Old Version is {version} New Version is {version}", "Checking for " + Name.ToLower(), "Finished" };
             Assert.All(steps.Zip(shown, (step, s) => s.StartsWith(step)), Assert.True);
             Assert.EndsWith("dbinfo.ini", shown[2]);
 

@@ -637,7 +637,7 @@ output("dial Contact");
 				if(results < 0)
 				{
 output("Call Failed: " + results);
-					if(currCall.CallState!=16384)
+					if(currCall!=null && currCall.CallState!=16384)
 					currCall.Drop();
 					if (results != -5)
 					{
@@ -960,8 +960,8 @@ output("connected tapiex");
 		private void mTAPIEx_OnDisConnected(object sender, AxTAPIEXLib._ITAPIExEvents_OnDisConnectedEvent e)
 		{
 output("disconnect tapiex");
-			threadMonitor.makeCall.Set();	
 			dial_status = -6;
+			threadMonitor.makeCall.Set();	
 			threadMonitor.m_Eventonrecordcomplete.Set();
 			threadMonitor.m_Eventontimeout.Set();
 			threadMonitor.getBatchResults.Set();

@@ -57,10 +57,8 @@ public class Billing : CNIcomponent
             feexml = updateXML(feexml,""+insid,"");
         }
         else {
-            // Tag letters, not argument order, decide storage: disc is stored under "a" and est
-            // under "b".
-            System.String fees =         makexml(disc, "a") +
-                makexml(est, "b") +
+            System.String fees =         makexml(est, "a") +
+                makexml(disc, "b") +
                 makexml(pat_resp, "f") +
                 makexml(over, "d") +
                 makexml(over_disc, "e");

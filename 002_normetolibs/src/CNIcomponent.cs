@@ -43,6 +43,18 @@ namespace normeto.libs
 			return null;
 		}
 
+		public static java.sql.Time getTimeFromXML(String xml, String pattern)
+		{
+			try {
+				String str = getStrFromXML(xml, pattern);
+				if(str == null || str.Equals(""))
+					return null;
+				return java.sql.Time.valueOf(str);
+			} catch(System.Exception) {
+			}
+			return null;
+		}
+
 		public static String makexml(char value, String pattern)
 		{
 			return "<" + pattern + ">" + value + "</" + pattern + ">";
@@ -55,6 +67,14 @@ namespace normeto.libs
 				return 0;
 			// Non-numeric text throws here; only missing or empty values fall back to 0.
 			return Int64.Parse(str );
+		}
+
+		public static int getIntFromXML(String xml, String pattern)
+		{
+			String str = getStrFromXML(xml, pattern);
+			if(str == null || str.Equals(""))
+				return 0;
+			return Int32.Parse(str);
 		}
 
 		public static char getCharFromXML(String xml, String pattern)

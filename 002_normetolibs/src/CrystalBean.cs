@@ -129,6 +129,46 @@ namespace normeto.libs
             }
         }
 
+        /// <summary>
+        /// The reader closes the connection when it is closed (see close); null when the query fails.
+        /// </summary>
+        public virtual MySqlDataReader runQuery(String query)
+        {
+            MySqlConnection conn = getConnection();
+            try
+            {
+                return new MySqlCommand(query, conn).ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch (Exception ex)
+            {
+                conn.Close();
+                return null;
+            }
+        }
+
+        public virtual void close(MySqlDataReader dr)
+        {
+            if (dr != null)
+            {
+                dr.Close();
+            }
+        }
+
+        /// <summary>
+        /// Writes an update's file into the program's folder (the current directory).
+        /// </summary>
+        public virtual void saveFile(String name, byte[] bytes)
+        {
+            try
+            {
+                System.IO.File.WriteAllBytes(name, bytes);
+            }
+            catch (Exception ex)
+            {
+                System.Console.Out.WriteLine("Error: in save file:" + ex);
+            }
+        }
+
         private void loginCrystalPM(Company comp, String version)
         {
             if (crystalpmid == 0)
@@ -338,10 +378,10 @@ namespace normeto.libs
                     String passcode = dr.GetString(2);
                     String xml = dr.GetString(3);
                     String dateadd = dr.GetString(4);
-                    String datestop = dr.GetString(5);
+                    String datestop = dr.IsDBNull(5) ? null : dr.GetString(5);
                     String datefilled = dr.GetString(6);
-                    String dateimported = dr.GetString(7);
-                    String notes = dr.GetString(8);
+                    String dateimported = dr.IsDBNull(7) ? null : dr.GetString(7);
+                    String notes = dr.IsDBNull(8) ? null : dr.GetString(8);
                     int acctid = dr.GetInt32(9);
 
                     al.Add(new WebPat(crystalpmid, id, pageid, passcode, notes, xml, dateadd, datestop, datefilled, dateimported, acctid));
@@ -404,7 +444,7 @@ namespace normeto.libs
 
         public virtual bool updateWebPatient(WebPat wp)
         {
-            String date = null;
+            String date = "null";
             if (wp.datestop != null)
             {
                 date = DataBean.validateStr(wp.datestop);

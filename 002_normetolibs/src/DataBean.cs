@@ -16,7 +16,7 @@ namespace normeto.libs
 
         public DataBean(String DataSource, String Database, String UserID, String Password)
         {
-            connectionString = "Data Source=" + DataSource + ";Database=" + Database + ";User ID=" + UserID + ";Password=" + Password + ";Allow Zero Datetime=true;Convert Zero Datetime=true";
+            connectionString = "Data Source=" + DataSource + ";Database=" + Database + ";User ID=" + UserID + ";Password=" + Password + ";Convert Zero Datetime=true";
             getConnection().Close();
         }
 

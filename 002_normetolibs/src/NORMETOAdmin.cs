@@ -1874,7 +1874,6 @@ namespace normeto.libs {
         Trans t = (Trans) @in.trans[i];
         if (t.transid == 0) {
           data.createTrans(t);
-          t.transid = i+1;
         } else {
           updateTrans(t);
         }
@@ -2456,7 +2455,7 @@ namespace normeto.libs {
         if (loc == -1) {
           lastname = text;
         } else {
-          lastname = text.Substring(0,loc-1);
+          lastname = text.Substring(0,loc);
           firstname = text.Substring(loc+1);
 	}
       } else if (type == 1) {
@@ -2464,7 +2463,7 @@ namespace normeto.libs {
         if (loc == -1) {
           firstname = text;
         } else {
-          firstname = text.Substring(0,loc-1);
+          firstname = text.Substring(0,loc);
           lastname = text.Substring(loc+1);
 	}
       } else if (type == 2) {
@@ -2488,7 +2487,7 @@ namespace normeto.libs {
         if (loc == -1) {
           acctid = text;
         } else {
-          acctid = text.Substring(0,loc-1);
+          acctid = text.Substring(0,loc);
           lastname = text.Substring(loc+1);
 	}
       } else if (type == 6) {
@@ -2645,7 +2644,7 @@ namespace normeto.libs {
 	    //"Someone""s Name Here" or Someone""s Name Here"
             if (ss[i].Length > 1) {
               if (ss[i].EndsWith("\"\"\"") || (ss[i].EndsWith("\"") && !ss[i].EndsWith("\"\""))) {
-                al.Add(ss[i].Substring(1,ss[i].Length-2).Trim());
+                al.Add(ss[i].Substring(1,ss[i].Length-2).Replace("\"\"","\"").Trim());
                 continue;
               }
               sb.Append(ss[i].Substring(1));

@@ -356,6 +356,21 @@ namespace normeto.libs
 		{
 			return getPhoneNum(getValue("n"));
 		}
+
+		// phones are kept as "area-prefix-line"; one without its area code gives ""
+		public static System.String getAreaCode(System.String phone)
+		{
+			if (phone == null || phone.Split('-').Length < 3)
+				return "";
+			return phone.Substring(0, phone.IndexOf('-'));
+		}
+
+		public static System.String getPhoneNum(System.String phone)
+		{
+			if (phone == null)
+				return "";
+			return phone.Split('-').Length < 3 ? phone : phone.Substring(phone.IndexOf('-') + 1);
+		}
 		
 		/// <summary>
 		/// Two nulls count as equal; a null and a non-null value do not.

@@ -393,7 +393,7 @@ namespace TAPIEXLib {
     [Guid("334098B3-FD71-4892-B9C7-01CC6C045F08")]
     [TypeLibType(((short)18))]
     [ClassInterface(ClassInterfaceType.None)]
-    public class TAPICallClass : ITAPICall, TAPICall {
+    public partial class TAPICallClass : ITAPICall, TAPICall {
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(1)]

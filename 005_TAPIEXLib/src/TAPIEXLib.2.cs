@@ -27,9 +27,9 @@ namespace TAPIEXLib
     }
     
     /// <summary>
-    /// __MIDL___MIDL_itf_TAPIEx_0000_0036
+    /// LINEDISCONNECTMODE
     /// </summary>
-    public enum __MIDL___MIDL_itf_TAPIEx_0000_0036
+    public enum LINEDISCONNECTMODE
     {
         /// <summary>
         /// These are single bits too. Test a reported mode with a bitwise AND rather than ==, in
@@ -58,18 +58,18 @@ namespace TAPIEXLib
     }
     
     /// <summary>
-    /// __MIDL___MIDL_itf_TAPIEx_0000_0037
+    /// LINEOFFERINGMODE
     /// </summary>
-    public enum __MIDL___MIDL_itf_TAPIEx_0000_0037
+    public enum LINEOFFERINGMODE
     {
         OFFERINGMODE_ACTIVE = 1,
         OFFERINGMODE_INACTIVE = 2,
     }
     
     /// <summary>
-    /// __MIDL___MIDL_itf_TAPIEx_0000_0038
+    /// LINEDIALTONEMODE
     /// </summary>
-    public enum __MIDL___MIDL_itf_TAPIEx_0000_0038
+    public enum LINEDIALTONEMODE
     {
         DIALTONEMODE_NORMAL = 1,
         DIALTONEMODE_SPECIAL = 2,
@@ -80,9 +80,9 @@ namespace TAPIEXLib
     }
     
     /// <summary>
-    /// __MIDL___MIDL_itf_TAPIEx_0000_0039
+    /// LINECONNECTEDMODE
     /// </summary>
-    public enum __MIDL___MIDL_itf_TAPIEx_0000_0039
+    public enum LINECONNECTEDMODE
     {
         CONNECTEDMODE_ACTIVE = 1,
         CONNECTEDMODE_INACTIVE = 2,
@@ -92,9 +92,9 @@ namespace TAPIEXLib
     }
     
     /// <summary>
-    /// __MIDL___MIDL_itf_TAPIEx_0000_0040
+    /// LINEBUSYMODE
     /// </summary>
-    public enum __MIDL___MIDL_itf_TAPIEx_0000_0040
+    public enum LINEBUSYMODE
     {
         BUSYMODE_STATION = 1,
         BUSYMODE_TRUNK = 2,
