@@ -72,6 +72,11 @@ namespace normeto.tests
 
         static string Folder(string ini, bool program, string dbinfo = "")
         {
+            // Mono posts every WinForms SynchronizationContext through one control, made on the first UI
+            // thread (the dialer tests' threads end): bind it to this thread, which Wait pumps.
+            var post = new Control();
+            post.CreateControl();
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, post);
             string exe = Name, dir = Common.TempDir(ini);
             File.WriteAllText("dbinfo.ini", $"{dbinfo}User={Common.User}\r\nPassword={Common.Password}\r\nDataBase={Common.Db}\r\nPort=3306\r\n");
             if (program)

@@ -37,11 +37,6 @@ namespace normeto.libs
             return "'" + MySqlHelper.EscapeString(str) + "'";
         }
 
-        public static String validateStr(Object obj)
-        {
-            return validateStr(obj == null ? null : obj.ToString());
-        }
-
         /// <summary>
         /// A boolean as the database stores it: 1 or 0.
         /// </summary>
