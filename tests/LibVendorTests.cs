@@ -35,15 +35,9 @@ namespace normeto.tests
 
         static object V(string sql, params object[] vals) { return Sql(Vendor, sql, vals); }
 
-        static NORMETOAdmin Open()
-        {
-            return new NORMETOAdmin(Common.Db, Common.User, Common.Password, Common.Host, null);
-        }
-
         static NORMETOAdmin SignIn(out int id)
         {
-            Common.TempDir();
-            NORMETOAdmin admin = Open();
+            NORMETOAdmin admin = Common.Admin();
             CPMUpdates cpm = admin.getCPMU();
             cpm.crystalpmid = 0;
             admin.updateCPMUpdates(cpm);
@@ -55,8 +49,7 @@ namespace normeto.tests
         [Fact]
         public void SignIn_RegistersThePracticeOnce()
         {
-            Common.TempDir();
-            NORMETOAdmin admin = Open();
+            NORMETOAdmin admin = Common.Admin();
             Company c = admin.getComp();
             c.name = "Practice " + g;
             Assert.True(admin.updateComp(c));
@@ -69,7 +62,7 @@ namespace normeto.tests
             Assert.Equal(id, admin.getCPMU().crystalpmid);
             Assert.Equal(c.name, V("select comp_name from companies where crystalpmid=@p0", id));
             Assert.Equal(admin.version, V("select cversion from companies where crystalpmid=@p0", id));
-            Assert.Equal(id, Open().getCbean().crystalpmid);
+            Assert.Equal(id, Common.Admin().getCbean().crystalpmid);
             Assert.Equal(1L, V("select count(*) from companies where comp_name=@p0", c.name));
         }
 

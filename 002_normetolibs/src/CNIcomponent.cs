@@ -71,10 +71,7 @@ namespace normeto.libs
 
 		public static int getIntFromXML(String xml, String pattern)
 		{
-			String str = getStrFromXML(xml, pattern);
-			if(str == null || str.Equals(""))
-				return 0;
-			return Int32.Parse(str);
+			return checked((int)getLongFromXML(xml, pattern));
 		}
 
 		public static char getCharFromXML(String xml, String pattern)

@@ -27,8 +27,7 @@ namespace normeto.libs
 
         public Billing getBill(String billid)
         {
-            ArrayList l = query("SELECT * FROM billing WHERE billid=@p0", billRow, billid);
-            return l.Count == 0 ? null : (Billing)l[0];
+            return queryOne<Billing>("SELECT * FROM billing WHERE billid=@p0", billRow, billid);
         }
 
         public bool deleteBill(String billid)
@@ -99,8 +98,7 @@ namespace normeto.libs
 
         public DiagCode getDiagCode(String code)
         {
-            ArrayList l = query("SELECT * FROM diagcode WHERE code=@p0", diagRow, code);
-            return l.Count == 0 ? null : (DiagCode)l[0];
+            return queryOne<DiagCode>("SELECT * FROM diagcode WHERE code=@p0", diagRow, code);
         }
 
         public bool createDiagCode(DiagCode dc)
@@ -142,8 +140,7 @@ namespace normeto.libs
         /// </summary>
         public Rslip getRslip(int acctid)
         {
-            ArrayList l = query("SELECT * FROM rslip WHERE acctid=@p0 AND active=1 ORDER BY rslip DESC", rslipRow, acctid);
-            return l.Count == 0 ? null : (Rslip)l[0];
+            return queryOne<Rslip>("SELECT * FROM rslip WHERE acctid=@p0 AND active=1 ORDER BY rslip DESC", rslipRow, acctid);
         }
 
         public Rslip[] getOpenRslip()

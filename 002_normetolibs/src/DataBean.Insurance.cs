@@ -32,14 +32,12 @@ namespace normeto.libs
 
         public Insurance getIns(int insid)
         {
-            ArrayList l = query("SELECT * FROM insurance WHERE insid=@p0", readIns, insid);
-            return l.Count == 0 ? null : (Insurance)l[0];
+            return queryOne<Insurance>("SELECT * FROM insurance WHERE insid=@p0", readIns, insid);
         }
 
         public Insurance getIns(String name)
         {
-            ArrayList l = query("SELECT * FROM insurance WHERE name=@p0 ORDER BY insid LIMIT 1", readIns, name);
-            return l.Count == 0 ? null : (Insurance)l[0];
+            return queryOne<Insurance>("SELECT * FROM insurance WHERE name=@p0 ORDER BY insid LIMIT 1", readIns, name);
         }
 
         public int createIns(Insurance ins)
@@ -68,8 +66,7 @@ namespace normeto.libs
 
         public HCFA_data getHCFA_data(int invoiceid, int insid)
         {
-            ArrayList l = query("SELECT * FROM hcfa_data WHERE invoiceid=@p0 AND insid=@p1", readHCFA, invoiceid, insid);
-            return l.Count == 0 ? null : (HCFA_data)l[0];
+            return queryOne<HCFA_data>("SELECT * FROM hcfa_data WHERE invoiceid=@p0 AND insid=@p1", readHCFA, invoiceid, insid);
         }
 
         public HCFA_data[] getBatchHCFA()

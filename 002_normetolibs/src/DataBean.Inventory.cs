@@ -29,14 +29,12 @@ namespace normeto.libs
 
         public Frame getFrame(long upc)
         {
-            ArrayList l = query("SELECT * FROM upc WHERE upc=@p0 AND type=0", readFrame, upc);
-            return l.Count == 0 ? null : (Frame)l[0];
+            return queryOne<Frame>("SELECT * FROM upc WHERE upc=@p0 AND type=0", readFrame, upc);
         }
 
         public UPC getUPC(long upc)
         {
-            ArrayList l = query("SELECT * FROM upc WHERE upc=@p0", readUPC, upc);
-            return l.Count == 0 ? null : (UPC)l[0];
+            return queryOne<UPC>("SELECT * FROM upc WHERE upc=@p0", readUPC, upc);
         }
 
         public bool updateFrameQuant(long upc, int quant)
@@ -91,9 +89,8 @@ namespace normeto.libs
 
         public Frame getFrameFromUPCCD(String man, String collect, String name, String color)
         {
-            ArrayList l = query("SELECT upc, xml FROM upccd WHERE manufacturer=@p0 AND collection=@p1 AND name=@p2 AND color=@p3 LIMIT 1",
+            return queryOne<Frame>("SELECT upc, xml FROM upccd WHERE manufacturer=@p0 AND collection=@p1 AND name=@p2 AND color=@p3 LIMIT 1",
                 rs => new Frame(0, 0, Convert.ToInt64(rs["upc"]), getStr(rs, "xml")), man, collect, name, color);
-            return l.Count == 0 ? null : (Frame)l[0];
         }
 
         // table is one of cnimanufacturers, cnivendors, cnilabs, as the callers name it.
@@ -109,9 +106,8 @@ namespace normeto.libs
 
         public Manufacturer getManLabVen(String table, int manid)
         {
-            ArrayList l = query("SELECT * FROM " + table + " WHERE manid=@p0",
+            return queryOne<Manufacturer>("SELECT * FROM " + table + " WHERE manid=@p0",
                 rs => new Manufacturer(getInt(rs, "manid"), getStr(rs, "name"), getStr(rs, "contactnum")), manid);
-            return l.Count == 0 ? null : (Manufacturer)l[0];
         }
 
         public Manufacturer getMan(int manid)
@@ -156,8 +152,7 @@ namespace normeto.libs
 
         public Dvi getDVI(int manid)
         {
-            ArrayList l = query("SELECT * FROM dvi WHERE manid=@p0", rs => new Dvi(getInt(rs, "manid"), getStr(rs, "xml")), manid);
-            return l.Count == 0 ? null : (Dvi)l[0];
+            return queryOne<Dvi>("SELECT * FROM dvi WHERE manid=@p0", rs => new Dvi(getInt(rs, "manid"), getStr(rs, "xml")), manid);
         }
 
         public bool updateDvi(Dvi dvi)
@@ -203,9 +198,8 @@ namespace normeto.libs
 
         public FrameOrder getFrameOrder(int fpid, int acctid)
         {
-            ArrayList l = query("SELECT * FROM frameorder WHERE fpid=@p0 AND acctid=@p1",
+            return queryOne<FrameOrder>("SELECT * FROM frameorder WHERE fpid=@p0 AND acctid=@p1",
                 rs => new FrameOrder(getInt(rs, "acctid"), getInt(rs, "fpid"), getDate(rs, "orderDt"), getDate(rs, "dueDt"), getStr(rs, "xml"), getDate(rs, "createDT")), fpid, acctid);
-            return l.Count == 0 ? null : (FrameOrder)l[0];
         }
 
         public bool addFrameLog(int fpid, int acctid, int type, String xml, int empid)

@@ -50,11 +50,6 @@ namespace normeto.libs
             return invs;
         }
 
-        private static Invoice firstInv(Invoice[] invs)
-        {
-            return invs.Length == 0 ? null : invs[0];
-        }
-
         /// <summary>
         /// The patient's invoices (from day d on when d is given), oldest first.
         /// </summary>
@@ -65,12 +60,12 @@ namespace normeto.libs
 
         public Invoice getInvoice(int invoiceid)
         {
-            return firstInv(invoices(false, "invoiceid=@p0", invoiceid));
+            return first(invoices(false, "invoiceid=@p0", invoiceid));
         }
 
         public Invoice getInvoiceWithTrans(int invoiceid)
         {
-            return firstInv(invoices(true, "invoiceid=@p0", invoiceid));
+            return first(invoices(true, "invoiceid=@p0", invoiceid));
         }
 
         /// <summary>
@@ -91,7 +86,7 @@ namespace normeto.libs
 
         public Invoice getLastInvoice(int acctid)
         {
-            return firstInv(invoices(true, "acctid=@p0 ORDER BY day DESC, invoiceid DESC LIMIT 1", acctid));
+            return first(invoices(true, "acctid=@p0 ORDER BY day DESC, invoiceid DESC LIMIT 1", acctid));
         }
 
         public Invoice[] getLastInvoiceNum(int acctid, java.sql.Date d, int invnum)

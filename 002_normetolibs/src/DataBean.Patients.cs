@@ -100,8 +100,7 @@ namespace normeto.libs
 
         public Patient getPatient(int acctid)
         {
-            ArrayList l = query(PATIENT + "WHERE acctid=@p0", readPatient, acctid);
-            return l.Count == 0 ? null : (Patient)l[0];
+            return queryOne<Patient>(PATIENT + "WHERE acctid=@p0", readPatient, acctid);
         }
 
         public int getAcctidFromInvoice(int invoiceid)
@@ -149,8 +148,7 @@ namespace normeto.libs
 
         public java.sql.Date getPatBday(int acctid)
         {
-            ArrayList l = query("SELECT birthday FROM patient WHERE acctid=@p0", rs => getDate(rs, "birthday"), acctid);
-            return l.Count == 0 ? null : (java.sql.Date)l[0];
+            return queryOne<java.sql.Date>("SELECT birthday FROM patient WHERE acctid=@p0", rs => getDate(rs, "birthday"), acctid);
         }
 
         public int findLink(int acctid)
@@ -197,8 +195,7 @@ namespace normeto.libs
         // the front and back of the card of insurer 1-3, null when there is none
         public byte[][] getInsCard(int acctid, int index)
         {
-            ArrayList l = query("SELECT front, back FROM inscard WHERE acctid=@p0 AND idx=@p1", rs => new byte[][] { getBytes(rs, "front"), getBytes(rs, "back") }, acctid, index);
-            return l.Count == 0 ? null : (byte[][])l[0];
+            return queryOne<byte[][]>("SELECT front, back FROM inscard WHERE acctid=@p0 AND idx=@p1", rs => new byte[][] { getBytes(rs, "front"), getBytes(rs, "back") }, acctid, index);
         }
 
         private static bool any(char c)

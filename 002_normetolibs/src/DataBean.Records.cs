@@ -38,8 +38,7 @@ namespace normeto.libs
 
         public MedComp getMedCompRX(int acctid, java.sql.Date d)
         {
-            MedComp[] mc = medComps("SELECT * FROM medcomp WHERE rx=1 AND acctid=@p0 AND date=@p1", acctid, d);
-            return mc.Length == 0 ? null : mc[0];
+            return first(medComps("SELECT * FROM medcomp WHERE rx=1 AND acctid=@p0 AND date=@p1", acctid, d));
         }
 
         /// <summary>
@@ -171,8 +170,7 @@ namespace normeto.libs
 
         public RecallType getRecallType(int rtid)
         {
-            RecallType[] rt = recallTypes("SELECT * FROM recalltype WHERE rtid=@p0", rtid);
-            return rt.Length == 0 ? null : rt[0];
+            return first(recallTypes("SELECT * FROM recalltype WHERE rtid=@p0", rtid));
         }
 
         /// <summary>

@@ -33,11 +33,6 @@ namespace normeto.libs
                 getBoolean(rs, "signedout"), getBoolean(rs, "leftMessage")), vals).ToArray(typeof(Schedule));
         }
 
-        private static Schedule first(Schedule[] s)
-        {
-            return s.Length == 0 ? null : s[0];
-        }
-
         public Schedule[] getSched(java.sql.Date dt)
         {
             return scheds("date=@p0 ORDER BY empid, time", dt);

@@ -115,8 +115,7 @@ namespace normeto.libs
 
         public Employee getEmployee(int empid)
         {
-            ArrayList l = query("SELECT * FROM employee WHERE empid=@p0", readEmp, empid);
-            return l.Count == 0 ? null : (Employee)l[0];
+            return queryOne<Employee>("SELECT * FROM employee WHERE empid=@p0", readEmp, empid);
         }
 
         // only an employee with no appointments can go

@@ -9,11 +9,10 @@ namespace normeto.libs
         // The practice's details (company), its vendor-server settings (cpmu) and the program files the launcher downloads (insight_files).
         public Company getComp()
         {
-            ArrayList l = query("SELECT * FROM company LIMIT 1", rs => new Company(getStr(rs, "name"), getStr(rs, "address"), getStr(rs, "phone"),
+            return queryOne<Company>("SELECT * FROM company LIMIT 1", rs => new Company(getStr(rs, "name"), getStr(rs, "address"), getStr(rs, "phone"),
                 getStr(rs, "password"), getStr(rs, "taxid"), getBytes(rs, "logo"), getStr(rs, "medgroup"), getStr(rs, "mpassword"),
                 getInt(rs, "over_disc"), getInt(rs, "stax"), getStr(rs, "regEmp"), getStr(rs, "limitedEmp"), getStr(rs, "mastEmp"),
                 getInt(rs, "user_logging"), getInt(rs, "security_access"), getBoolean(rs, "hcfa_form_zero")));
-            return l.Count == 0 ? null : (Company)l[0];
         }
 
         public bool updateComp(Company c)
@@ -24,8 +23,7 @@ namespace normeto.libs
 
         public CPMUpdates getCPMU()
         {
-            ArrayList l = query("SELECT * FROM cpmu LIMIT 1", rs => new CPMUpdates(getInt(rs, "crystalpmid"), getBoolean(rs, "sharemr"), getBoolean(rs, "sharepl"), getStr(rs, "cversion"), getStr(rs, "share_notes")));
-            return l.Count == 0 ? null : (CPMUpdates)l[0];
+            return queryOne<CPMUpdates>("SELECT * FROM cpmu LIMIT 1", rs => new CPMUpdates(getInt(rs, "crystalpmid"), getBoolean(rs, "sharemr"), getBoolean(rs, "sharepl"), getStr(rs, "cversion"), getStr(rs, "share_notes")));
         }
 
         public bool updateCPMUpdates(CPMUpdates cpm)

@@ -117,6 +117,20 @@ namespace normeto.libs
             return list;
         }
 
+        /// <summary>
+        /// Runs a SELECT and returns what row makes of its first row, null when there is none.
+        /// </summary>
+        private T queryOne<T>(String sql, Func<MySqlDataReader, Object> row, params Object[] vals) where T : class
+        {
+            ArrayList l = query(sql, row, vals);
+            return l.Count == 0 ? null : (T)l[0];
+        }
+
+        private static T first<T>(T[] rows) where T : class
+        {
+            return rows.Length == 0 ? null : rows[0];
+        }
+
         private static String getStr(MySqlDataReader rs, String col)
         {
             Object o = rs[col];
