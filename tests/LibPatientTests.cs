@@ -113,6 +113,9 @@ namespace normeto.tests
             Assert.DoesNotContain("bill", a.getAlertMsgText(id, 0));
             Assert.True(a.deleteAlert(a.getAlerts(id)[0]));
             Assert.Equal("pat", a.getAlerts(id).Single().text);
+            // acctid 1 is the global alerts' id: no patient gets it
+            Assert.NotEqual(1, Create(a, Pat(U(), U())));
+            Assert.Null(a.getPatient(1));
         }
 
         [Fact]

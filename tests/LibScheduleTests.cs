@@ -51,6 +51,7 @@ namespace normeto.tests
             Assert.Equal("8:00AM", EmpSched.getStringFromTime(a.getEmpSchedd(emp, D("2030-06-03")).getsTime()));
             Assert.Equal(eight, a.getEmpSchedd(D("2030-06-03")).Single(d => d.empid == emp).dayxml);
             Assert.Equal(nine, a.getEmpSchedd(D("2030-06-04")).Single(d => d.empid == emp).dayxml);
+            Assert.Equal("2030-06-04", a.getEmpSchedd(emp, D("2030-06-04")).day.ToString());
             Assert.Single(a.getEmpScheds(emp, D("2030-01-01"), D("2030-12-31")));
             Assert.Single(a.getEmpSchedDays(emp, D("2030-01-01"), D("2030-12-31")));
             Assert.True(a.deleteEmpSchedDay(emp, D("2030-06-03")));

@@ -902,6 +902,7 @@ threadMonitor.waitForDTMForPlayBackCancel.Reset();
 				// played is raised before PlaybackFile and lowered in OnPlayBackComplete, floored
 				// at 0 there.
 				played++;
+				threadMonitor.waitForDTMForPlayBackCancel.Reset();
 					currCall.PlaybackFile(file);
 			}
 		}
@@ -913,8 +914,8 @@ threadMonitor.waitForDTMForPlayBackCancel.Reset();
 // response.
 output("record timeout!");
 			con = 1;
-			threadMonitor.m_Eventonrecordcomplete.Set();
 			threadMonitor.waitForDTMForPlayBackCancel.Set();
+			threadMonitor.m_Eventonrecordcomplete.Set();
 		}
 
 		private void mTAPIEx_OnBusy(object sender, AxTAPIEXLib._ITAPIExEvents_OnBusyEvent e)
@@ -1065,8 +1066,8 @@ label4.Text=  stop + "";
 		private void mTAPIEx_OnRecordComplete(object sender, AxTAPIEXLib._ITAPIExEvents_OnRecordCompleteEvent e)
 		{	
 output("record complete...");
-			threadMonitor.m_Eventonrecordcomplete.Set();
 			threadMonitor.waitForDTMForPlayBackCancel.Set();
+			threadMonitor.m_Eventonrecordcomplete.Set();
 		}
 
 		

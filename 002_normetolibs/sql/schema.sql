@@ -14,7 +14,7 @@ CREATE TABLE patient (acctid INT AUTO_INCREMENT PRIMARY KEY, family_id INT NOT N
   birthday DATE, xml TEXT, balance BIGINT NOT NULL DEFAULT 0, ins_balance BIGINT NOT NULL DEFAULT 0,
   recall_type INT NOT NULL DEFAULT 0, active TINYINT NOT NULL DEFAULT 1, photo LONGBLOB,
   created DATE, last_update TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP,
-  INDEX (patient_last_name, patient_first_name), INDEX (family_id), INDEX (last_update));
+  INDEX (patient_last_name, patient_first_name), INDEX (family_id), INDEX (last_update)) AUTO_INCREMENT=2; -- acctid 1 is the global alerts' id (Alert.acctid)
 CREATE TABLE family (family_id INT AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE inscard (acctid INT NOT NULL, idx INT NOT NULL, front LONGBLOB, back LONGBLOB, PRIMARY KEY (acctid, idx));
 CREATE TABLE comment (comid INT AUTO_INCREMENT PRIMARY KEY, acctid INT NOT NULL, day DATE, text TEXT, type CHAR(1), INDEX (acctid));

@@ -390,7 +390,7 @@ namespace normeto.libs {
       if (temp == null) {
         return new EmpSchedDay(empid, dt, null);
       }
-      return temp.getDay(dt.getDay());
+      return temp.getDay(dt);
     }
     /// <summary>
     /// Gets the EmployeeSchedDays for all employees for a specified day
