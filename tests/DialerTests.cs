@@ -108,9 +108,12 @@ namespace normeto.tests
             Assert.Equal(expected, status);
             // the message after a key press or a recording plays to its end before the call ends
             string[] steps = expected == 1 ? new[] { "play confirm", "return confirm results" } : expected == 3 ? new[] { "play thanks", "return results" } : null;
-            string log = File.ReadAllText(Directory.GetFiles(dir, "pd_*.txt").Single());
             if (steps != null)
-                Assert.InRange(log.IndexOf("finished playing sound", log.IndexOf(steps[0])), log.IndexOf(steps[0]), log.IndexOf(steps[1], log.IndexOf(steps[0])));
+            {
+                string log = File.ReadAllText(Directory.GetFiles(dir, "pd_*.txt").Single());
+                int from = log.IndexOf(steps[0]);
+                Assert.InRange(log.IndexOf("finished playing sound", from), from, log.IndexOf(steps[1], from));
+            }
             Assert.Equal(expected == 3, File.Exists(message) && new FileInfo(message).Length > 44);
         }
     }
