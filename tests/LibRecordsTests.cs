@@ -165,6 +165,9 @@ namespace normeto.tests
             Assert.True(a.writeVWURL("<u>" + u + "</u>"));
             Assert.Equal("<u>" + u + "</u>", a.getVWURL());
 
+            Company c = a.getComp();
+            c.logo = new byte[] { 1, 2 };
+            Assert.True(a.updateComp(c) && a.getComp().Equals(a.getComp()));
             Assert.NotNull(a.getPrinterSettings());
             a.setIniValue("Printer", "P" + u);
             a.setBoolIniValue("showexam", true);

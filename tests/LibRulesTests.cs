@@ -81,6 +81,7 @@ namespace normeto.tests
             Assert.Equal("Ann Lee\r\n1 Main\r\nApt 2\r\nSpringfield, IL 62701", p.getBillingInfo());
             p.xml = "<K>1</K><a>Lee</a><b>Bob</b><d>PO Box 9</d><h>0</h>";
             Assert.Equal("Bob Lee\r\nPO Box 9\r\n'No City Found', 'No State Found' ", p.getBillingInfo());
+            Assert.True(new Patient().equals(new Patient()));
         }
 
         [Fact]

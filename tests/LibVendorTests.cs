@@ -84,12 +84,13 @@ namespace normeto.tests
             NORMETOAdmin admin = SignIn(out int id);
             string v = "2.9." + g, dbFile = g + ".dll", ran = Path.Combine(Environment.CurrentDirectory, g + ".ran");
             admin.uploadInsightFile(dbFile, new byte[] { 1 });
-            V("insert into version values (@p0, @p1, @p2, 0), (@p0, @p3, @p4, 1)", v, dbFile, new byte[] { 2, 3 }, g + ".txt", new byte[] { 4, 5, 6 });
+            V("insert into version values (@p0, @p1, @p2, 0), (@p0, @p3, @p4, 1), (@p0, @p5, @p4, 1)", v, dbFile, new byte[] { 2, 3 }, g + ".txt", new byte[] { 4, 5, 6 }, "../" + g + ".txt");
             V("insert into version_commands values (@p0, @p1, '', 0), (@p0, 'touch', @p2, 1)", v, "INSERT INTO insight_files (name) VALUES ('" + g + ".sql')", ran);
 
             Assert.True(admin.installUpdate(v, new BackgroundWorker { WorkerReportsProgress = true }));
             Assert.Equal(new byte[] { 2, 3 }, Sql(Practice, "select data from insight_files where name=@p0", dbFile));
             Assert.Equal(new byte[] { 4, 5, 6 }, File.ReadAllBytes(g + ".txt"));
+            Assert.False(File.Exists("../" + g + ".txt"));
             Assert.Contains(g + ".sql", admin.getInsightFiles());
             for (int i = 0; i < 50 && !File.Exists(ran); i++)
                 Thread.Sleep(100);

@@ -95,6 +95,7 @@ namespace normeto.libs
                 }
                 catch (Exception ex)
                 {
+                    System.Console.Out.WriteLine("Error: in update:" + ex);
                     return 0;
                 }
             }
@@ -155,13 +156,19 @@ namespace normeto.libs
         }
 
         /// <summary>
-        /// Writes an update's file into the program's folder (the current directory).
+        /// Writes an update's file into the program's folder (the current directory); a name that
+        /// would land outside it is refused.
         /// </summary>
         public virtual void saveFile(String name, byte[] bytes)
         {
             try
             {
-                System.IO.File.WriteAllBytes(name, bytes);
+                String path = System.IO.Path.GetFullPath(name);
+                if (!path.StartsWith(System.IO.Path.GetFullPath(".") + System.IO.Path.DirectorySeparatorChar))
+                {
+                    throw new System.IO.IOException("outside the program's folder: " + name);
+                }
+                System.IO.File.WriteAllBytes(path, bytes);
             }
             catch (Exception ex)
             {
@@ -226,6 +233,10 @@ namespace normeto.libs
                     bw.ReportProgress(20, "Downloading...  " + name);
                     byte[] bytes = getBlob(dr, 1);
                     int loc = dr.GetInt32(2);
+                    if (bytes == null)
+                    {
+                        continue;
+                    }
                     if (loc == 0)
                     {
                         data.removeInsightFile(name);
@@ -327,6 +338,10 @@ namespace normeto.libs
                     String name = dr.GetString(0);
                     byte[] bytes = getBlob(dr, 1);
                     int loc = dr.GetInt32(2);
+                    if (bytes == null)
+                    {
+                        continue;
+                    }
                     if (loc == 0)
                     {
                         data.removeInsightFile(name);

@@ -89,7 +89,7 @@ namespace normeto.libs{
 			else if ( hours == 12 )
 				return (""+hours+":"+mtemp+mins+"PM");
 			else
-				return (""+hours+":"+mtemp+mins+"AM");
+				return (""+(hours == 0 ? 12 : hours)+":"+mtemp+mins+"AM");
 		}
 
 		public static String makeDayXML(Time stime, Time etime, Time ltime, int lmin){

@@ -122,7 +122,7 @@ namespace normeto.libs{
 					+makexml(optician, "q")+makexml(mc,"r")+makexml(ma,"s")+makexml(liscnum,"t")+makexml(sched,"u")+makexml(taxid, "v")
 					+makexml(postscript, "w")+makexml(adminPages, "x")+makexml(reports, "y")+makexml(tabs, "z")
 					+makexml(password, "A")+makexml(master_admin, "B")
-					+makexml(npi, "C")+makexml(champus, "D")+makexml(champus, "D")+makexml(other1, "E")+makexml(other2, "F");
+					+makexml(npi, "C")+makexml(champus, "D")+makexml(other1, "E")+makexml(other2, "F");
 		}
 
 		public virtual String toString(bool title){

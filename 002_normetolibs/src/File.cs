@@ -54,32 +54,39 @@ namespace normeto.libs
 		public static byte[] getBytesFromFile(java.io.File file)
 		{
 			java.io.InputStream is_ation = new java.io.FileInputStream(file);
-			long length = file.length();
-			// A file of more than 2147483647 bytes cannot fit in an int-sized array, so null is
-			// returned instead of the contents.
-			if (length > 2147483647L)
+			sbyte[] bytes;
+			try
 			{
-				global::System.Console.Out.WriteLine("File is too large to process");
-				return null;
+				long length = file.length();
+				// A file of more than 2147483647 bytes cannot fit in an int-sized array, so null is
+				// returned instead of the contents.
+				if (length > 2147483647L)
+				{
+					global::System.Console.Out.WriteLine("File is too large to process");
+					return null;
+				}
+				int sLen = (int) length;
+				if (sLen < 0)
+					throw new java.lang.NegativeArraySizeException();
+				bytes = new sbyte[sLen];
+				int offset = 0;
+				int numRead = 0;
+				// read may return fewer bytes than asked, so it loops until the array is full or read
+				// returns -1 at end of stream.
+				while (offset < bytes.Length && (numRead = is_ation.read(bytes, offset, bytes.Length - offset)) >= 0)
+				{
+					offset += numRead;
+				}
+				// The stream ended early, so the array would be only partly filled.
+				if (offset < bytes.Length)
+				{
+					throw new java.io.IOException(new System.Text.StringBuilder().Append("Could not completely read file ").Append(file.getName()).ToString());
+				}
 			}
-			int sLen = (int) length;
-			if (sLen < 0)
-				throw new java.lang.NegativeArraySizeException();
-			sbyte[] bytes = new sbyte[sLen];
-			int offset = 0;
-			int numRead = 0;
-			// read may return fewer bytes than asked, so it loops until the array is full or read
-			// returns -1 at end of stream.
-			while (offset < bytes.Length && (numRead = is_ation.read(bytes, offset, bytes.Length - offset)) >= 0)
+			finally
 			{
-				offset += numRead;
+				is_ation.close();
 			}
-			// The stream ended early, so the array would be only partly filled.
-			if (offset < bytes.Length)
-			{
-				throw new java.io.IOException(new System.Text.StringBuilder().Append("Could not completely read file ").Append(file.getName()).ToString());
-			}
-			is_ation.close();
 			return getUbytes(bytes);
 		}
 

@@ -550,7 +550,7 @@ namespace normeto.libs {
     /// Deletes an employee from the database.  This only works if the employee is not being used in any other area.
     /// </summary>
     public virtual bool deleteEmp(int empid) {
-      addUserLog(8, 2, ""+empid, 3, 0);
+      addUserLog(6, 3, ""+empid, 3, 0);
       return data.deleteEmp(empid);
     }
     /// <summary>
@@ -617,7 +617,7 @@ namespace normeto.libs {
     public virtual int createInvs(Invoice @in) {
       int invoiceid = data.updateInv(@in);
       addUserLog(15, 1, ""+invoiceid, 1, @in.acctid);
-      for (int i = 0; i < @in.trans.Count; i++) {
+      for (int i = 0; invoiceid != -1 && i < @in.trans.Count; i++) {
         Trans t = (Trans) @in.trans[i];
         t.invoiceid = invoiceid;
         data.createTrans(t);
@@ -1208,7 +1208,9 @@ namespace normeto.libs {
         }
         mywriter.Flush();
         mywriter.Close();
-      } catch (Exception e) {}
+      } catch (Exception e) {
+        System.Console.WriteLine("Error: Unable to save the setting "+pattern+"."+e);
+      }
     }
     /// <summary>
     /// Gets the FramePageData for the specified patient
@@ -1330,7 +1332,7 @@ namespace normeto.libs {
     /// This is done without altering the schedule for other dates
     /// </summary>
     public virtual bool empSchedChangeDay(EmpSchedDay d) {
-      addUserLog(18, 3, d.empid+" "+d.day, 2, 0);
+      addUserLog(8, 3, d.empid+" "+d.day, 2, 0);
       return data.empSchedChangeDay(d);
     }
     public virtual Patient[] getPats(java.sql.Date day) {
@@ -2386,6 +2388,7 @@ namespace normeto.libs {
     public virtual bool updatePhoneType(normeto.dial.PhoneType pt) {
       addUserLog(31, 3, pt.name, 1, 0);
       //must update the messages and message frags too
+      bool saved = true;
       for (int j = 0; j < pt.messages.Length; j++) {
         data.updatePhoneMessage(pt.messages[j]);
         for (int i = 0; i < pt.messages[j].frags.Length; i++) {
@@ -2399,10 +2402,11 @@ namespace normeto.libs {
             createPhoneMessageFrag(pmf);
           } catch (Exception e) {
             System.Console.WriteLine("Error: There was error while trying to save a file."+e);
+            saved = false;
           }
         }
       }
-      return data.updatePhoneType(pt);
+      return data.updatePhoneType(pt) && saved;
     }
     public virtual PhoneCallReport[] getPatNot(java.sql.Date d1, java.sql.Date d2, bool frames, bool contacts, java.sql.Date d3, java.sql.Date d4, bool frames_tb, bool contacts_tb) {
       return data.getPatNot(d1,d2,frames,contacts,d3,d4,frames_tb,contacts_tb);

@@ -272,8 +272,8 @@ namespace normeto.libs
 			if (!getBoolFromXML(xml, "K"))
 				return getPatientInfo(true);
 			System.String name = getBillName();
-			// getBillName never returns "" or null, so this fallback does not take effect for it.
-			if (name == null || name.Equals(""))
+			// getBillName gives a run of blanks when the billing name tags are empty.
+			if (name == null || name.Trim().Equals(""))
 				name = getName();
 			// Unlike getValue, these calls can yield null; getInfo turns that into placeholders.
 			System.String addr1 = getStrFromXML(xml, "d");
@@ -384,7 +384,7 @@ namespace normeto.libs
 		
 		/// <summary>
 		/// balance and ins_balance are not compared, so records that differ only in balances count
-		/// as equal. xml is compared directly and must not be null on this instance.
+		/// as equal. Two null xml fields count as equal.
 		/// </summary>
 		public virtual bool equals(Patient p)
 		{
@@ -426,7 +426,7 @@ namespace normeto.libs
 				return false;
 			if (this.family_id != p.family_id)
 				return false;
-			if (!this.xml.Equals(p.xml))
+			if (!eq(this.xml, p.xml))
 				return false;
 			if (this.recall_type != p.recall_type)
 				return false;
