@@ -107,6 +107,27 @@ namespace normeto.tests
             using (var b = new Bootstrap())
                 Assert.True(Wait(() => Prompting(b)));
 
+            // No insight.ini in the folder: the launcher uses the system directory's, and makes it on saving.
+            Folder(null, false);
+            string made = null;
+            try
+            {
+                using (var b = new Bootstrap())
+                {
+                    made = Get<string>(b, "inifile");
+                    Assert.True(Prompting(b));
+                    Get<TextBox>(b, "textBox1").Text = Common.Host;
+                    Get<Button>(b, "button1").Focus();
+                    Application.DoEvents();
+                }
+                Assert.Contains("DataSource=" + Common.Host, File.ReadAllText(made));
+            }
+            finally
+            {
+                if (made != null)
+                    File.Delete(made);
+            }
+
             string dir = Folder($"CurrentVersion={version}\r\n", true);
             var boot = new Bootstrap();
             Assert.True(Prompting(boot));

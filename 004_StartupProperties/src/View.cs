@@ -129,7 +129,7 @@ namespace Startup
 					backgroundWorker.DoWork += this.bw_DoWork;
 					backgroundWorker.ProgressChanged += this.bw_ProgressChanged;
 					backgroundWorker.RunWorkerCompleted += this.bw_RunWorkerCompleted;
-					backgroundWorker.RunWorkerAsync();
+					backgroundWorker.RunWorkerAsync(this.textBox1.Text);
 					base.Show();
 				}
 			}
@@ -303,7 +303,7 @@ namespace Startup
 				this.con = new MySqlConnection(string.Concat(new string[]
 				{
 					"Data Source=",
-					this.textBox1.Text,
+					(string)e.Argument,
 					";Database=",
 					text3,
 					";User ID=",
@@ -335,6 +335,7 @@ namespace Startup
 				else
 				{
 					num = mySqlDataReader.GetInt32(0);
+					mySqlDataReader.Close();
 					this.server_found = true;
 					int intIniValue = this.getIntIniValue("CurrentVersion");
 					bool flag10 = this.debug;
@@ -369,6 +370,7 @@ namespace Startup
 									try
 									{
 										processesByName[i].Kill();
+										processesByName[i].WaitForExit();
 									}
 									catch (Exception ex)
 									{
@@ -513,6 +515,7 @@ namespace Startup
 					}
 					while (mySqlDataReader.Read());
 				}
+				mySqlDataReader.Close();
 			}
 		}
 
@@ -655,7 +658,7 @@ namespace Startup
 		{
 			try
 			{
-				StreamReader streamReader = new StreamReader(this.inifile);
+				StreamReader streamReader = new StreamReader(File.Open(this.inifile, FileMode.OpenOrCreate));
 				ArrayList arrayList = new ArrayList();
 				int num = 0;
 				bool flag = false;
@@ -792,7 +795,7 @@ namespace Startup
 				backgroundWorker.DoWork += this.bw_DoWork;
 				backgroundWorker.ProgressChanged += this.bw_ProgressChanged;
 				backgroundWorker.RunWorkerCompleted += this.bw_RunWorkerCompleted;
-				backgroundWorker.RunWorkerAsync();
+				backgroundWorker.RunWorkerAsync(this.textBox1.Text);
 			}
 			catch (Exception)
 			{
