@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using AxTAPIEXLib;
 using normeto.dial;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace normeto.tests
 {
     // The dialer on the TAPIEx stand-in (TAPIEX_FAREND sets the far end; ms=100 keeps its steps short).
     // Each form runs on a UI thread of its own, as in the program; makeBatchCall ends with a 20 s sleep
-    // and a message box, closed here.
+    // and posts a message box to the form's thread, closed here.
     public class DialerTests
     {
         static ZenvoLia Open(Func<ZenvoLia> make)
@@ -91,8 +92,10 @@ namespace normeto.tests
         [InlineData("keys=999999999999999", "5551234", 10)]
         [InlineData("keys=", "5551234", -6)]
         [InlineData("noanswer hangup", "5551234", -6)]
+        [InlineData("hangup", "5551234", -6)]
         [InlineData("busy", "5551234", -5)]
         [InlineData("keys=1", "", -1)]
+        [InlineData("noanswer error", "5551234", -1)]
         public void D3_BatchCallReturnsTheOutcome(string farEnd, string number, int expected)
         {
             string dir = Common.TempDir(null), message = Path.Combine(dir, "message.wav");
@@ -102,9 +105,17 @@ namespace normeto.tests
             int status = 0;
             Thread t = new Thread(() => status = f.makeBatchCall(number, ph, message));
             t.Start();
+            if (farEnd.Contains("error")) // the modem reports an error while the call rings
+            {
+                Control label = f.Controls.Find("label3", true)[0];
+                while (!On(f, () => label.Text).StartsWith("Call State")) Thread.Sleep(50);
+                f.Invoke((Action)(() => new AxTAPIExCtlEventMulticaster((AxTAPIExCtl)f.Controls.Find("mTAPIEx", true)[0]).OnError(1, "error")));
+            }
+            bool returned = t.Join(40000); // the result box does not hold up the caller
             CloseBox();
             t.Join();
             Close(f);
+            Assert.True(returned);
             Assert.Equal(expected, status);
             // the message after a key press or a recording plays to its end before the call ends
             string[] steps = expected == 1 ? new[] { "play confirm", "return confirm results" } : expected == 3 ? new[] { "play thanks", "return results" } : null;

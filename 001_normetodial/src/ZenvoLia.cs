@@ -43,6 +43,7 @@ private PhoneHelper[] ph;
 		private System.EventHandler eh;
 private System.Threading.Thread t;
 private System.IO.FileStream fs;
+private object logLock = new object();
 private int counter;
 private System.ComponentModel.BackgroundWorker bw;
 
@@ -97,6 +98,8 @@ output("Started ZenvoLia Form " + stime);
 /// </summary>
 private void output(string text)
 {
+lock(logLock)
+{
 if(fs ==null)
 {
 	fs = new FileStream("pd_" + DateTime.Now.ToString("dd_MM_yy_h_mm_tt") + ".txt", FileMode.Create);
@@ -105,6 +108,7 @@ if(fs ==null)
 	
 byte[] output = new ASCIIEncoding().GetBytes(Thread.CurrentThread.Name  + " "  + text + "\r\n");
 fs.Write(output, 0, output.Length);
+}
 					
 }
 		/// <summary>
@@ -384,6 +388,8 @@ output("Modem Selected");
 				return;
 			
 			CLineDevice c = (CLineDevice)CbLines.SelectedItem;
+			if(currLine!=null && currLine.Opened==1)
+				currLine.Close();
 		
 			currLine = mTAPIEx.GetLineFromDeviceID(c.m_ID);
 
@@ -433,7 +439,10 @@ output("button1_Click");
 			}
 			catch (Exception e)
 			{
+				label3.Text = "Unable to make the test call.  Error: " + e.ToString();
 			}
+			button1.Enabled=true;
+			txtphno.Enabled = true;
 		}
 
 
@@ -479,6 +488,7 @@ output("button1_Click");
 
 // The line is reopened because makeBatchCall closes it after every call.
 currLine.Open();
+lineOpen = currLine.Opened==1;
 			}
 			catch(Exception e)
 			{
@@ -526,7 +536,7 @@ label3.Text = "Dialing Number.. " + phoneNumber;
 
 currCall = currLine.MakeCall(phoneNumber);
 output("dialing " + phoneNumber);
-				// Blocks the worker until OnConnected, OnBusy, OnDisConnected or the 40 second
+				// Blocks the worker until OnConnected, OnBusy, OnError, OnDisConnected or the 40 second
 				// check in timer1_Tick sets makeCall; dial_status is written by whichever fires
 				// first.
 				threadMonitor.makeCall.WaitOne();
@@ -614,7 +624,7 @@ Thread.Sleep(20000);
 // Bumping counter makes any PlaySound still waiting from this call return without playing.
 counter++;
 output("--Returning status " + status);
-MessageBox.Show("Returning " + status);
+BeginInvoke(new Func<string, DialogResult>(MessageBox.Show), "Returning " + status);
 			return status;
 		}
 
@@ -877,7 +887,8 @@ output("return results " + con);
 		/// <summary>
 		/// Waits while a previous playback is still counted in played, then starts the file; a
 		/// missing file or a stale tag returns without playing, so the caller's next wait depends
-		/// on some other event.
+		/// on some other event; on a call that has ended it sets the playback signal, so that wait
+		/// returns.
 		/// </summary>
 		private void PlaySound(string file, string unique)
 		{
@@ -901,10 +912,12 @@ threadMonitor.waitForDTMForPlayBackCancel.Reset();
 			{
 				// played is raised before PlaybackFile and lowered in OnPlayBackComplete, floored
 				// at 0 there.
-				played++;
+				Interlocked.Increment(ref played);
 				threadMonitor.waitForDTMForPlayBackCancel.Reset();
 					currCall.PlaybackFile(file);
 			}
+			else
+				threadMonitor.waitForDTMForPlayBackCancel.Set();
 		}
 
 
@@ -936,6 +949,7 @@ output("error signal tapiex " + e);
 			dial_status = -1;
 			timer2.Enabled = false;
 			threadMonitor.m_Eventoncom.Set();
+			threadMonitor.makeCall.Set();
 		}
 
 		private void mTAPIEx_OnConnected(object sender, AxTAPIEXLib._ITAPIExEvents_OnConnectedEvent e)
@@ -990,7 +1004,7 @@ output("timeout keypressed");
 		private void mTAPIEx_OnPlayBackComplete(object sender, AxTAPIEXLib._ITAPIExEvents_OnPlayBackCompleteEvent e)
 		{
 output("finished playing sound");
-played--;
+Interlocked.Decrement(ref played);
 	if(played<0)
 		played=0;
 threadMonitor.waitForDTMForPlayBackCancel.Set();
