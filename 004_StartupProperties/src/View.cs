@@ -816,7 +816,15 @@ namespace Startup
 					bool flag2 = serviceController.Status == ServiceControllerStatus.Running;
 					if (flag2)
 					{
-						serviceController.Stop();
+						try
+						{
+							serviceController.Stop();
+						}
+						catch (Exception)
+						{
+							Bootstrap.StartServices(list.ToArray());
+							throw;
+						}
 						list.Add(serviceController.ServiceName);
 					}
 				}
