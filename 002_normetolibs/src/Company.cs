@@ -47,7 +47,7 @@ namespace normeto.libs
 			// logo in the other.
 			if(!name.Equals(c.name) || !phone.Equals(c.phone) || !address.Equals(c.address) ||
 				!password.Equals(c.password) || !taxid.Equals(c.taxid) ||
-				(logo != null && !((System.Collections.IStructuralEquatable)logo).Equals(c.logo, System.Collections.StructuralComparisons.StructuralEqualityComparer)) || !medgroup.Equals(c.medgroup) ||
+				(logo != null && !System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(logo, c.logo)) || !medgroup.Equals(c.medgroup) ||
 				!mpassword.Equals(c.mpassword) || over_disc != c.over_disc || stax != c.stax
 				|| !regEmp.Equals(c.regEmp) || !limitedEmp.Equals(c.limitedEmp) || !mastEmp.Equals(c.mastEmp)
 				|| user_logging != c.user_logging || security_access != c.security_access || hcfa_form_zero != c.hcfa_form_zero)
