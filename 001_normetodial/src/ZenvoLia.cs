@@ -576,6 +576,12 @@ output("Failed Dialing -6");
 		}
 public void progChange(object sender, System.ComponentModel.ProgressChangedEventArgs e)
 {
+// ReportProgress runs this on the dialing thread; the controls are set on the window's thread.
+if(InvokeRequired)
+{
+	Invoke(new ProgressChangedEventHandler(progChange), sender, e);
+	return;
+}
 	int value= e.ProgressPercentage;
 if(value==10)
 {		button1.Enabled=false;
@@ -616,7 +622,7 @@ eh.DynamicInvoke(new object[]{CbLines.Text, null});
 // stime is pushed 20 seconds ahead to cover the sleep below, so timer1_Tick reads the elapsed time
 // as negative and does not fire its 40 and 200 second timeouts during re-initialisation.
 stime = System.DateTime.Now.AddMilliseconds(20000.0);
-label3.Text = "Re-Initializing Modem";
+bw.ReportProgress(20, "Re-Initializing Modem");
 
 output("Re-Initializing Modem");
 currLine.Close();
