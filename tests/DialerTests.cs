@@ -79,6 +79,7 @@ namespace normeto.tests
             Environment.SetEnvironmentVariable("TAPIEX_FAREND", "keys=1 ms=100");
             f.Invoke((Action)(() => { f.Controls.Find("txtphno", true)[0].Text = "5551234"; f.button1.PerformClick(); }));
             CloseBox();
+            ((Thread)typeof(ZenvoLia).GetField("t", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f)).Join(); // the click's thread sets the controls last
             Close(f);
             Assert.Equal("Hi-Phone Device", modem);
             foreach (string step in new[] { "Dialing Number.. 5551234", "Playing Intro message...", "Confirmed..." })
