@@ -96,7 +96,7 @@ namespace normeto.libs
                 catch (Exception ex)
                 {
                     System.Console.Out.WriteLine("Error: in update:" + ex);
-                    return 0;
+                    return -1;
                 }
             }
             finally
@@ -181,7 +181,7 @@ namespace normeto.libs
             if (crystalpmid == 0)
             {
                 int sucess = runUpdate("insert into companies (crystalpmid,comp_name,address,phone,password,logo,taxid,medgroup,mpassword,over_disc,stax,regemp,limemp,mastemp,log,security,createdt,cversion,nversion,ip) values (0," + DataBean.validateStr(comp.name) + "," + DataBean.validateStr(comp.address) + "," + DataBean.validateStr(comp.phone) + "," + DataBean.validateStr(comp.password) + ",null," + DataBean.validateStr(comp.taxid) + "," + DataBean.validateStr(comp.medgroup) + "," + DataBean.validateStr(comp.mpassword) + "," + comp.over_disc + "," + comp.stax + "," + DataBean.validateStr(comp.regEmp) + "," + DataBean.validateStr(comp.limitedEmp) + "," + DataBean.validateStr(comp.mastEmp) + "," + comp.user_logging + "," + comp.security_access + ",now()," + DataBean.validateStr(version) + "," + DataBean.validateStr(version) + ",user())");
-                if (sucess == 0)
+                if (sucess <= 0)
                 {
                     return;
                 }
@@ -486,9 +486,10 @@ namespace normeto.libs
         public virtual bool updateWebPage(String text, int page)
         {
             String update = "update webpages set data=" + DataBean.validateStr(text) + ", changedt=now() where " + "crystalpmid=" + crystalpmid + " and pageid=" + page;
-            if (runUpdate(update) == 1)
+            int rows = runUpdate(update);
+            if (rows != 0)
             {
-                return true;
+                return rows == 1;
             }
             update = "insert into webpages (crystalpmid, pageid, data, createdt, changedt) values (" + crystalpmid + "," + page + "," + DataBean.validateStr(text) + ",now(),now())";
             return runUpdate(update) == 1;

@@ -1176,9 +1176,11 @@ namespace normeto.libs {
     /// Sets a value in the local ini file (based upon a pattern).
     /// </summary>
     public virtual void setIniValue(string pattern, string value) {
+      System.IO.StreamReader myfile = null;
+      StreamWriter mywriter = null;
       try {
         addUserLog(13, 3, pattern+" = "+value, 2, 0);
-        System.IO.StreamReader myfile = new System.IO.StreamReader(inifile);
+        myfile = new System.IO.StreamReader(inifile);
         ArrayList al = new ArrayList();
         string text;
         bool done = false;
@@ -1201,7 +1203,7 @@ namespace normeto.libs {
         if (!done && value != null) {
           al.Add(pattern+'='+value);
         }
-        StreamWriter mywriter = new StreamWriter(inifile);
+        mywriter = new StreamWriter(inifile);
         string[] tempstr = (string[]) al.ToArray(typeof(string));
         for (int j = 0; j < tempstr.Length; j++) {
           mywriter.WriteLine(tempstr[j]);
@@ -1210,6 +1212,9 @@ namespace normeto.libs {
         mywriter.Close();
       } catch (Exception e) {
         System.Console.WriteLine("Error: Unable to save the setting "+pattern+"."+e);
+      } finally {
+        if (myfile != null) myfile.Close();
+        if (mywriter != null) mywriter.Close();
       }
     }
     /// <summary>

@@ -656,9 +656,11 @@ namespace Startup
 
 		public void setIniValue(string pattern, string value)
 		{
+			StreamReader streamReader = null;
+			StreamWriter streamWriter = null;
 			try
 			{
-				StreamReader streamReader = new StreamReader(File.Open(this.inifile, FileMode.OpenOrCreate));
+				streamReader = new StreamReader(File.Open(this.inifile, FileMode.OpenOrCreate));
 				ArrayList arrayList = new ArrayList();
 				int num = 0;
 				bool flag = false;
@@ -687,7 +689,7 @@ namespace Startup
 				{
 					arrayList.Add(pattern + '=' + value);
 				}
-				StreamWriter streamWriter = new StreamWriter(this.inifile);
+				streamWriter = new StreamWriter(this.inifile);
 				string[] array = (string[])arrayList.ToArray(Type.GetType("System.String"));
 				for (num = 0; num < array.Length; num++)
 				{
@@ -699,6 +701,17 @@ namespace Startup
 			catch (Exception ex)
 			{
 				Console.WriteLine("Error:" + ex);
+			}
+			finally
+			{
+				if (streamReader != null)
+				{
+					streamReader.Close();
+				}
+				if (streamWriter != null)
+				{
+					streamWriter.Close();
+				}
 			}
 		}
 
