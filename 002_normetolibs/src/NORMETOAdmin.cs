@@ -1213,8 +1213,12 @@ namespace normeto.libs {
       } catch (Exception e) {
         System.Console.WriteLine("Error: Unable to save the setting "+pattern+"."+e);
       } finally {
-        if (myfile != null) myfile.Close();
-        if (mywriter != null) mywriter.Close();
+        if (myfile != null) {
+          myfile.Close();
+        }
+        if (mywriter != null) {
+          mywriter.Close();
+        }
       }
     }
     /// <summary>
