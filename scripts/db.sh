@@ -22,7 +22,7 @@ $SQL -e "CREATE USER IF NOT EXISTS 'normeto'@'%' IDENTIFIED BY 'normeto'; CREATE
 if [ "$1" = "--reset" ]; then $SQL -e "DROP DATABASE IF EXISTS \`$DB\`"; fi
 if ! $SQL -e "USE \`$DB\`" 2>/dev/null; then
   $SQL -e "CREATE DATABASE \`$DB\`; GRANT ALL ON \`$DB\`.* TO 'normeto'@'%'; GRANT ALL ON \`$DB\`.* TO 'normeto'@'localhost';"
-  for f in 002_normetolibs/sql/*.sql; do $SQL "$DB" < "$f"; done
+  for f in normetolibs/sql/*.sql; do $SQL "$DB" < "$f"; done
 fi
 if [ -f stubs/vendor-server/schema.sql ] && ! $SQL -e "USE YOUR_DATABASE" 2>/dev/null; then
   $SQL -e "CREATE DATABASE YOUR_DATABASE; CREATE USER IF NOT EXISTS 'YOUR_USER'@'%' IDENTIFIED BY 'YOUR_PASSWORD'; CREATE USER IF NOT EXISTS 'YOUR_USER'@'localhost' IDENTIFIED BY 'YOUR_PASSWORD'; GRANT ALL ON YOUR_DATABASE.* TO 'YOUR_USER'@'%'; GRANT ALL ON YOUR_DATABASE.* TO 'YOUR_USER'@'localhost';"

@@ -7,7 +7,7 @@ namespace normeto.libs
 {
     /// <summary>
     /// DataBean - the SQL behind NORMETOAdmin: one method per database action on the practice schema
-    /// (002_normetolibs/sql/schema.sql). Split into partial files by area (DataBean.*.cs).
+    /// (normetolibs/sql/schema.sql). Split into partial files by area (DataBean.*.cs).
     /// Values go into the SQL as parameters @p0, @p1 ... in the order given.
     /// </summary>
     public partial class DataBean
