@@ -29,8 +29,7 @@ namespace AxTAPIEXLib {
         /// override that skips the base call stops that event from reaching the parent.
         /// </summary>
         public virtual void OnRing(TAPIEXLib.TAPICall m_Call, int ringCount) {
-            _ITAPIExEvents_OnRingEvent e = new _ITAPIExEvents_OnRingEvent(m_Call, ringCount);
-            parent.RaiseOnOnRing(parent, e);
+            parent.RaiseOnOnRing(parent, new _ITAPIExEvents_OnRingEvent(m_Call, ringCount));
         }
 
         /// <summary>
@@ -38,23 +37,19 @@ namespace AxTAPIEXLib {
         /// such as keyCode and tickCount, still compiles but delivers the wrong numbers.
         /// </summary>
         public virtual void OnDTMF(TAPIEXLib.TAPICall m_Call, int keyCode, TAPIEXLib.TAPI_DIGITMODE digitMode, int tickCount) {
-            _ITAPIExEvents_OnDTMFEvent e = new _ITAPIExEvents_OnDTMFEvent(m_Call, keyCode, digitMode, tickCount);
-            parent.RaiseOnOnDTMF(parent, e);
+            parent.RaiseOnOnDTMF(parent, new _ITAPIExEvents_OnDTMFEvent(m_Call, keyCode, digitMode, tickCount));
         }
 
         public virtual void OnDTMFTimeOut(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnDTMFTimeOutEvent e = new _ITAPIExEvents_OnDTMFTimeOutEvent(m_Call);
-            parent.RaiseOnOnDTMFTimeOut(parent, e);
+            parent.RaiseOnOnDTMFTimeOut(parent, new _ITAPIExEvents_OnDTMFTimeOutEvent(m_Call));
         }
 
         public virtual void OnConnected(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINECONNECTEDMODE connectedMode) {
-            _ITAPIExEvents_OnConnectedEvent e = new _ITAPIExEvents_OnConnectedEvent(m_Call, connectedMode);
-            parent.RaiseOnOnConnected(parent, e);
+            parent.RaiseOnOnConnected(parent, new _ITAPIExEvents_OnConnectedEvent(m_Call, connectedMode));
         }
 
         public virtual void OnIdle(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnIdleEvent e = new _ITAPIExEvents_OnIdleEvent(m_Call);
-            parent.RaiseOnOnIdle(parent, e);
+            parent.RaiseOnOnIdle(parent, new _ITAPIExEvents_OnIdleEvent(m_Call));
         }
 
         /// <summary>
@@ -62,98 +57,79 @@ namespace AxTAPIEXLib {
         /// must not expect one.
         /// </summary>
         public virtual void OnDebug(string msg) {
-            _ITAPIExEvents_OnDebugEvent e = new _ITAPIExEvents_OnDebugEvent(msg);
-            parent.RaiseOnOnDebug(parent, e);
+            parent.RaiseOnOnDebug(parent, new _ITAPIExEvents_OnDebugEvent(msg));
         }
 
         public virtual void OnError(int errCode, string errString) {
-            _ITAPIExEvents_OnErrorEvent e = new _ITAPIExEvents_OnErrorEvent(errCode, errString);
-            parent.RaiseOnOnError(parent, e);
+            parent.RaiseOnOnError(parent, new _ITAPIExEvents_OnErrorEvent(errCode, errString));
         }
 
         public virtual void OnDisConnected(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINEDISCONNECTMODE disconnectedMode) {
-            _ITAPIExEvents_OnDisConnectedEvent e = new _ITAPIExEvents_OnDisConnectedEvent(m_Call, disconnectedMode);
-            parent.RaiseOnOnDisConnected(parent, e);
+            parent.RaiseOnOnDisConnected(parent, new _ITAPIExEvents_OnDisConnectedEvent(m_Call, disconnectedMode));
         }
 
         public virtual void OnCallStateChange(TAPIEXLib.TAPICall m_Call, TAPIEXLib.TAPI_CALLSTATE newState) {
-            _ITAPIExEvents_OnCallStateChangeEvent e = new _ITAPIExEvents_OnCallStateChangeEvent(m_Call, newState);
-            parent.RaiseOnOnCallStateChange(parent, e);
+            parent.RaiseOnOnCallStateChange(parent, new _ITAPIExEvents_OnCallStateChangeEvent(m_Call, newState));
         }
 
         public virtual void OnCallerID(TAPIEXLib.TAPICall m_Call, string callerName, string callerNumber) {
-            _ITAPIExEvents_OnCallerIDEvent e = new _ITAPIExEvents_OnCallerIDEvent(m_Call, callerName, callerNumber);
-            parent.RaiseOnOnCallerID(parent, e);
+            parent.RaiseOnOnCallerID(parent, new _ITAPIExEvents_OnCallerIDEvent(m_Call, callerName, callerNumber));
         }
 
         public virtual void OnHold(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnHoldEvent e = new _ITAPIExEvents_OnHoldEvent(m_Call);
-            parent.RaiseOnOnHold(parent, e);
+            parent.RaiseOnOnHold(parent, new _ITAPIExEvents_OnHoldEvent(m_Call));
         }
 
         public virtual void OnInfo(int infoCode, string infoString) {
-            _ITAPIExEvents_OnInfoEvent e = new _ITAPIExEvents_OnInfoEvent(infoCode, infoString);
-            parent.RaiseOnOnInfo(parent, e);
+            parent.RaiseOnOnInfo(parent, new _ITAPIExEvents_OnInfoEvent(infoCode, infoString));
         }
 
         public virtual void OnGenerateComplete(TAPIEXLib.TAPICall m_Call, int done) {
-            _ITAPIExEvents_OnGenerateCompleteEvent e = new _ITAPIExEvents_OnGenerateCompleteEvent(m_Call, done);
-            parent.RaiseOnOnGenerateComplete(parent, e);
+            parent.RaiseOnOnGenerateComplete(parent, new _ITAPIExEvents_OnGenerateCompleteEvent(m_Call, done));
         }
 
         public virtual void OnMonitorMedia(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINEMEDIAMODE mediaMode) {
-            _ITAPIExEvents_OnMonitorMediaEvent e = new _ITAPIExEvents_OnMonitorMediaEvent(m_Call, mediaMode);
-            parent.RaiseOnOnMonitorMedia(parent, e);
+            parent.RaiseOnOnMonitorMedia(parent, new _ITAPIExEvents_OnMonitorMediaEvent(m_Call, mediaMode));
         }
 
         public virtual void OnPlayBackComplete(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnPlayBackCompleteEvent e = new _ITAPIExEvents_OnPlayBackCompleteEvent(m_Call);
-            parent.RaiseOnOnPlayBackComplete(parent, e);
+            parent.RaiseOnOnPlayBackComplete(parent, new _ITAPIExEvents_OnPlayBackCompleteEvent(m_Call));
         }
 
         public virtual void OnNewCall(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnNewCallEvent e = new _ITAPIExEvents_OnNewCallEvent(m_Call);
-            parent.RaiseOnOnNewCall(parent, e);
+            parent.RaiseOnOnNewCall(parent, new _ITAPIExEvents_OnNewCallEvent(m_Call));
         }
 
         public virtual void OnRecordComplete(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnRecordCompleteEvent e = new _ITAPIExEvents_OnRecordCompleteEvent(m_Call);
-            parent.RaiseOnOnRecordComplete(parent, e);
+            parent.RaiseOnOnRecordComplete(parent, new _ITAPIExEvents_OnRecordCompleteEvent(m_Call));
         }
 
         public virtual void OnBusy(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINEBUSYMODE busyMode) {
-            _ITAPIExEvents_OnBusyEvent e = new _ITAPIExEvents_OnBusyEvent(m_Call, busyMode);
-            parent.RaiseOnOnBusy(parent, e);
+            parent.RaiseOnOnBusy(parent, new _ITAPIExEvents_OnBusyEvent(m_Call, busyMode));
         }
 
         public virtual void OnDialTone(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINEDIALTONEMODE dialtoneMode) {
-            _ITAPIExEvents_OnDialToneEvent e = new _ITAPIExEvents_OnDialToneEvent(m_Call, dialtoneMode);
-            parent.RaiseOnOnDialTone(parent, e);
+            parent.RaiseOnOnDialTone(parent, new _ITAPIExEvents_OnDialToneEvent(m_Call, dialtoneMode));
         }
 
         public virtual void OnOffering(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINEOFFERINGMODE offeringMode) {
-            _ITAPIExEvents_OnOfferingEvent e = new _ITAPIExEvents_OnOfferingEvent(m_Call, offeringMode);
-            parent.RaiseOnOnOffering(parent, e);
+            parent.RaiseOnOnOffering(parent, new _ITAPIExEvents_OnOfferingEvent(m_Call, offeringMode));
         }
 
         public virtual void OnRecordTimeOut(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnRecordTimeOutEvent e = new _ITAPIExEvents_OnRecordTimeOutEvent(m_Call);
-            parent.RaiseOnOnRecordTimeOut(parent, e);
+            parent.RaiseOnOnRecordTimeOut(parent, new _ITAPIExEvents_OnRecordTimeOutEvent(m_Call));
         }
 
         public virtual void OnSpeakState(TAPIEXLib.TAPICall m_Call, TAPIEXLib.TTS_SPEAK_STATE newState) {
-            _ITAPIExEvents_OnSpeakStateEvent e = new _ITAPIExEvents_OnSpeakStateEvent(m_Call, newState);
-            parent.RaiseOnOnSpeakState(parent, e);
+            parent.RaiseOnOnSpeakState(parent, new _ITAPIExEvents_OnSpeakStateEvent(m_Call, newState));
         }
 
         public virtual void OnSpeechRecognition(TAPIEXLib.TAPICall m_Call, TAPIEXLib.SR_EVENT_TYPE iEvent, string sResult) {
-            _ITAPIExEvents_OnSpeechRecognitionEvent e = new _ITAPIExEvents_OnSpeechRecognitionEvent(m_Call, iEvent, sResult);
-            parent.RaiseOnOnSpeechRecognition(parent, e);
+            parent.RaiseOnOnSpeechRecognition(parent, new _ITAPIExEvents_OnSpeechRecognitionEvent(m_Call, iEvent, sResult));
         }
 
         public virtual void OnCallInfoChanged(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINECALLINFOSTATE callInfoState) {
-            _ITAPIExEvents_OnCallInfoChangedEvent e = new _ITAPIExEvents_OnCallInfoChangedEvent(m_Call, callInfoState);
-            parent.RaiseOnOnCallInfoChanged(parent, e);
+            parent.RaiseOnOnCallInfoChanged(parent, new _ITAPIExEvents_OnCallInfoChangedEvent(m_Call, callInfoState));
         }
 
         /// <summary>
@@ -161,28 +137,23 @@ namespace AxTAPIEXLib {
         /// through as they arrive.
         /// </summary>
         public virtual void OnSetupTransferExComplete(TAPIEXLib.TAPILine line, int resultCode, int requestID) {
-            _ITAPIExEvents_OnSetupTransferExCompleteEvent e = new _ITAPIExEvents_OnSetupTransferExCompleteEvent(line, resultCode, requestID);
-            parent.RaiseOnOnSetupTransferExComplete(parent, e);
+            parent.RaiseOnOnSetupTransferExComplete(parent, new _ITAPIExEvents_OnSetupTransferExCompleteEvent(line, resultCode, requestID));
         }
 
         public virtual void OnGatherDigitsTerminated(TAPIEXLib.TAPICall m_Call, string gatheredDigits, TAPIEXLib.LINEGATHERTERM terminateReason) {
-            _ITAPIExEvents_OnGatherDigitsTerminatedEvent e = new _ITAPIExEvents_OnGatherDigitsTerminatedEvent(m_Call, gatheredDigits, terminateReason);
-            parent.RaiseOnOnGatherDigitsTerminated(parent, e);
+            parent.RaiseOnOnGatherDigitsTerminated(parent, new _ITAPIExEvents_OnGatherDigitsTerminatedEvent(m_Call, gatheredDigits, terminateReason));
         }
 
         public virtual void OnSilence(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnSilenceEvent e = new _ITAPIExEvents_OnSilenceEvent(m_Call);
-            parent.RaiseOnOnSilence(parent, e);
+            parent.RaiseOnOnSilence(parent, new _ITAPIExEvents_OnSilenceEvent(m_Call));
         }
 
         public virtual void OnWaveInBuffer(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnWaveInBufferEvent e = new _ITAPIExEvents_OnWaveInBufferEvent(m_Call);
-            parent.RaiseOnOnWaveInBuffer(parent, e);
+            parent.RaiseOnOnWaveInBuffer(parent, new _ITAPIExEvents_OnWaveInBufferEvent(m_Call));
         }
 
         public virtual void OnWaveOutBuffer(TAPIEXLib.TAPICall m_Call, int bufferSize) {
-            _ITAPIExEvents_OnWaveOutBufferEvent e = new _ITAPIExEvents_OnWaveOutBufferEvent(m_Call, bufferSize);
-            parent.RaiseOnOnWaveOutBuffer(parent, e);
+            parent.RaiseOnOnWaveOutBuffer(parent, new _ITAPIExEvents_OnWaveOutBufferEvent(m_Call, bufferSize));
         }
 
         /// <summary>
@@ -190,8 +161,7 @@ namespace AxTAPIEXLib {
         /// parameters have the same type, so their order has to be kept by hand.
         /// </summary>
         public virtual void OnPhoneDevSpecific(TAPIEXLib.TAPIPhone m_Phone, int lParam1, int lParam2, int lParam3) {
-            _ITAPIExEvents_OnPhoneDevSpecificEvent e = new _ITAPIExEvents_OnPhoneDevSpecificEvent(m_Phone, lParam1, lParam2, lParam3);
-            parent.RaiseOnOnPhoneDevSpecific(parent, e);
+            parent.RaiseOnOnPhoneDevSpecific(parent, new _ITAPIExEvents_OnPhoneDevSpecificEvent(m_Phone, lParam1, lParam2, lParam3));
         }
 
         /// <summary>
@@ -199,8 +169,7 @@ namespace AxTAPIEXLib {
         /// position alone.
         /// </summary>
         public virtual void OnDevSpecific(TAPIEXLib.TAPICall m_Call, TAPIEXLib.TAPILine m_Line, int lParam1, int lParam2, int lParam3) {
-            _ITAPIExEvents_OnDevSpecificEvent e = new _ITAPIExEvents_OnDevSpecificEvent(m_Call, m_Line, lParam1, lParam2, lParam3);
-            parent.RaiseOnOnDevSpecific(parent, e);
+            parent.RaiseOnOnDevSpecific(parent, new _ITAPIExEvents_OnDevSpecificEvent(m_Call, m_Line, lParam1, lParam2, lParam3));
         }
 
         /// <summary>
@@ -208,28 +177,23 @@ namespace AxTAPIEXLib {
         /// above.
         /// </summary>
         public virtual void OnDevSpecificFeature(TAPIEXLib.TAPILine m_Line, int lParam1, int lParam2, int lParam3) {
-            _ITAPIExEvents_OnDevSpecificFeatureEvent e = new _ITAPIExEvents_OnDevSpecificFeatureEvent(m_Line, lParam1, lParam2, lParam3);
-            parent.RaiseOnOnDevSpecificFeature(parent, e);
+            parent.RaiseOnOnDevSpecificFeature(parent, new _ITAPIExEvents_OnDevSpecificFeatureEvent(m_Line, lParam1, lParam2, lParam3));
         }
 
         public virtual void OnRequestMakeCall(string destAddress, string appName, string calledParty, string comment) {
-            _ITAPIExEvents_OnRequestMakeCallEvent e = new _ITAPIExEvents_OnRequestMakeCallEvent(destAddress, appName, calledParty, comment);
-            parent.RaiseOnOnRequestMakeCall(parent, e);
+            parent.RaiseOnOnRequestMakeCall(parent, new _ITAPIExEvents_OnRequestMakeCallEvent(destAddress, appName, calledParty, comment));
         }
 
         public virtual void OnDataPassThrough(TAPIEXLib.TAPICall m_Call, int cbBytesRead) {
-            _ITAPIExEvents_OnDataPassThroughEvent e = new _ITAPIExEvents_OnDataPassThroughEvent(m_Call, cbBytesRead);
-            parent.RaiseOnOnDataPassThrough(parent, e);
+            parent.RaiseOnOnDataPassThrough(parent, new _ITAPIExEvents_OnDataPassThroughEvent(m_Call, cbBytesRead));
         }
 
         public virtual void OnDeviceStateChanged(TAPIEXLib.TAPILine m_Line, TAPIEXLib.LINEDEVSTATE deviceState) {
-            _ITAPIExEvents_OnDeviceStateChangedEvent e = new _ITAPIExEvents_OnDeviceStateChangedEvent(m_Line, deviceState);
-            parent.RaiseOnOnDeviceStateChanged(parent, e);
+            parent.RaiseOnOnDeviceStateChanged(parent, new _ITAPIExEvents_OnDeviceStateChangedEvent(m_Line, deviceState));
         }
 
         public virtual void OnSilenceStart(TAPIEXLib.TAPICall m_Call, int starttime) {
-            _ITAPIExEvents_OnSilenceStartEvent e = new _ITAPIExEvents_OnSilenceStartEvent(m_Call, starttime);
-            parent.RaiseOnOnSilenceStart(parent, e);
+            parent.RaiseOnOnSilenceStart(parent, new _ITAPIExEvents_OnSilenceStartEvent(m_Call, starttime));
         }
 
         /// <summary>
@@ -237,8 +201,7 @@ namespace AxTAPIEXLib {
         /// swapped values.
         /// </summary>
         public virtual void OnSilenceEnd(TAPIEXLib.TAPICall m_Call, int endtime, int duration) {
-            _ITAPIExEvents_OnSilenceEndEvent e = new _ITAPIExEvents_OnSilenceEndEvent(m_Call, endtime, duration);
-            parent.RaiseOnOnSilenceEnd(parent, e);
+            parent.RaiseOnOnSilenceEnd(parent, new _ITAPIExEvents_OnSilenceEndEvent(m_Call, endtime, duration));
         }
 
         /// <summary>
@@ -246,13 +209,11 @@ namespace AxTAPIEXLib {
         /// and starttime before duration.
         /// </summary>
         public virtual void OnFrequencyDetected(TAPIEXLib.TAPICall m_Call, double frequency, double secondFreq, int starttime, int duration) {
-            _ITAPIExEvents_OnFrequencyDetectedEvent e = new _ITAPIExEvents_OnFrequencyDetectedEvent(m_Call, frequency, secondFreq, starttime, duration);
-            parent.RaiseOnOnFrequencyDetected(parent, e);
+            parent.RaiseOnOnFrequencyDetected(parent, new _ITAPIExEvents_OnFrequencyDetectedEvent(m_Call, frequency, secondFreq, starttime, duration));
         }
 
         public virtual void OnFrequencyData(TAPIEXLib.TAPICall m_Call) {
-            _ITAPIExEvents_OnFrequencyDataEvent e = new _ITAPIExEvents_OnFrequencyDataEvent(m_Call);
-            parent.RaiseOnOnFrequencyData(parent, e);
+            parent.RaiseOnOnFrequencyData(parent, new _ITAPIExEvents_OnFrequencyDataEvent(m_Call));
         }
 
         /// <summary>
@@ -260,36 +221,30 @@ namespace AxTAPIEXLib {
         /// together with the state value.
         /// </summary>
         public virtual void OnPhoneStateChanged(TAPIEXLib.TAPIPhone m_Phone, TAPIEXLib.PHONESTATE pHONESTATE, int stateDetails) {
-            _ITAPIExEvents_OnPhoneStateChangedEvent e = new _ITAPIExEvents_OnPhoneStateChangedEvent(m_Phone, pHONESTATE, stateDetails);
-            parent.RaiseOnOnPhoneStateChanged(parent, e);
+            parent.RaiseOnOnPhoneStateChanged(parent, new _ITAPIExEvents_OnPhoneStateChangedEvent(m_Phone, pHONESTATE, stateDetails));
         }
 
         public virtual void OnTTYDetection(TAPIEXLib.TAPICall m_Call, int recvChar) {
-            _ITAPIExEvents_OnTTYDetectionEvent e = new _ITAPIExEvents_OnTTYDetectionEvent(m_Call, recvChar);
-            parent.RaiseOnOnTTYDetection(parent, e);
+            parent.RaiseOnOnTTYDetection(parent, new _ITAPIExEvents_OnTTYDetectionEvent(m_Call, recvChar));
         }
 
         /// <summary>
         /// Request ID and status are both int, so their order is kept only by position.
         /// </summary>
         public virtual void OnLineReply(int iRequstID, int iStatus) {
-            _ITAPIExEvents_OnLineReplyEvent e = new _ITAPIExEvents_OnLineReplyEvent(iRequstID, iStatus);
-            parent.RaiseOnOnLineReply(parent, e);
+            parent.RaiseOnOnLineReply(parent, new _ITAPIExEvents_OnLineReplyEvent(iRequstID, iStatus));
         }
 
         public virtual void OnToneDetected(TAPIEXLib.TAPICall m_Call, int appSpecific) {
-            _ITAPIExEvents_OnToneDetectedEvent e = new _ITAPIExEvents_OnToneDetectedEvent(m_Call, appSpecific);
-            parent.RaiseOnOnToneDetected(parent, e);
+            parent.RaiseOnOnToneDetected(parent, new _ITAPIExEvents_OnToneDetectedEvent(m_Call, appSpecific));
         }
 
         public virtual void OnEndCall(TAPIEXLib.TAPILine m_Line) {
-            _ITAPIExEvents_OnEndCallEvent e = new _ITAPIExEvents_OnEndCallEvent(m_Line);
-            parent.RaiseOnOnEndCall(parent, e);
+            parent.RaiseOnOnEndCall(parent, new _ITAPIExEvents_OnEndCallEvent(m_Line));
         }
 
         public virtual void OnSpecialInfo(TAPIEXLib.TAPICall m_Call, TAPIEXLib.LINESPECIALINFO infoMode) {
-            _ITAPIExEvents_OnSpecialInfoEvent e = new _ITAPIExEvents_OnSpecialInfoEvent(m_Call, infoMode);
-            parent.RaiseOnOnSpecialInfo(parent, e);
+            parent.RaiseOnOnSpecialInfo(parent, new _ITAPIExEvents_OnSpecialInfoEvent(m_Call, infoMode));
         }
     }
 }
