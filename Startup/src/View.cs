@@ -38,8 +38,7 @@ namespace Startup.Properties
 		{
 			get
 			{
-				bool flag = object.ReferenceEquals(Resources.resourceMan, null);
-				if (flag)
+				if (object.ReferenceEquals(Resources.resourceMan, null))
 				{
 					ResourceManager resourceManager = new ResourceManager("Startup.Properties.Resources", typeof(Resources).Assembly);
 					Resources.resourceMan = resourceManager;
@@ -73,51 +72,43 @@ namespace Startup
 		public Bootstrap()
 		{
 			this.filename = Directory.GetCurrentDirectory() + "\\Crystal.exe";
-			bool flag = File.Exists(Directory.GetCurrentDirectory() + "\\dbinfo.ini");
-			if (flag)
+			if (File.Exists(Directory.GetCurrentDirectory() + "\\dbinfo.ini"))
 			{
 				this.dbinfofile = Directory.GetCurrentDirectory() + "\\dbinfo.ini";
 			}
 			string systemDirectory = Environment.SystemDirectory;
-			bool flag2 = this.debug;
-			if (flag2)
+			if (this.debug)
 			{
 				MessageBox.Show("System Dir = " + systemDirectory);
 			}
 			this.inifile = systemDirectory + "\\insight.ini";
-			bool flag3 = File.Exists(Directory.GetCurrentDirectory() + "\\insight.ini");
-			if (flag3)
+			if (File.Exists(Directory.GetCurrentDirectory() + "\\insight.ini"))
 			{
 				this.inifile = Directory.GetCurrentDirectory() + "\\insight.ini";
 			}
-			bool flag4 = !this.debug;
-			if (flag4)
+			if (!this.debug)
 			{
 				this.debug = "1".Equals(this.getIniValue("debug"));
 			}
-			bool flag5 = this.debug;
-			if (flag5)
+			if (this.debug)
 			{
 				MessageBox.Show("Current Dir = " + Directory.GetCurrentDirectory());
 			}
 			this.InitializeComponent();
 			base.Hide();
 			this.textBox1.LostFocus += new EventHandler(this.tb_LF);
-			bool flag6 = !File.Exists(this.inifile);
-			if (flag6)
+			if (!File.Exists(this.inifile))
 			{
 				this.Show1();
 			}
 			else
 			{
 				string text = this.getIniValue("DataSource");
-				bool flag7 = this.debug;
-				if (flag7)
+				if (this.debug)
 				{
 					MessageBox.Show("Using ini file located at " + this.inifile);
 				}
-				bool flag8 = text == null;
-				if (flag8)
+				if (text == null)
 				{
 					this.Show1();
 				}
@@ -139,8 +130,7 @@ namespace Startup
 		{
 			try
 			{
-				bool flag = this.server_found && File.Exists(this.filename);
-				if (flag)
+				if (this.server_found && File.Exists(this.filename))
 				{
 					ProcessStartInfo processStartInfo = new ProcessStartInfo();
 					processStartInfo.FileName = this.filename;
