@@ -257,35 +257,29 @@ namespace Startup
 				string text2 = Bootstrap.Password;
 				string text3 = Bootstrap.Database;
 				string text4 = "3306";
-				bool flag = this.dbinfofile != null;
-				if (flag)
+				if (this.dbinfofile != null)
 				{
-					bool flag2 = this.debug;
-					if (flag2)
+					if (this.debug)
 					{
 						MessageBox.Show("Using " + this.dbinfofile);
 					}
 					string text5 = this.getIniValue("User", this.dbinfofile);
-					bool flag3 = text5 != null && !text5.Equals("");
-					if (flag3)
+					if (text5 != null && !text5.Equals(""))
 					{
 						text = text5;
 					}
 					text5 = this.getIniValue("Password", this.dbinfofile);
-					bool flag4 = text5 != null && !text5.Equals("");
-					if (flag4)
+					if (text5 != null && !text5.Equals(""))
 					{
 						text2 = text5;
 					}
 					text5 = this.getIniValue("DataBase", this.dbinfofile);
-					bool flag5 = text5 != null && !text5.Equals("");
-					if (flag5)
+					if (text5 != null && !text5.Equals(""))
 					{
 						text3 = text5;
 					}
 					text5 = this.getIniValue("Port", this.dbinfofile);
-					bool flag6 = text5 != null && !text5.Equals("");
-					if (flag6)
+					if (text5 != null && !text5.Equals(""))
 					{
 						text4 = text5;
 					}
@@ -304,18 +298,15 @@ namespace Startup
 					text4
 				}));
 				string text6 = "select version from insightpm";
-				bool flag7 = this.debug;
-				if (flag7)
+				if (this.debug)
 				{
 					MessageBox.Show("Creates Query");
 				}
 				MySqlDataReader mySqlDataReader = this.runQuery(text6);
 				int num = 0;
-				bool flag8 = mySqlDataReader == null || !mySqlDataReader.Read();
-				if (flag8)
+				if (mySqlDataReader == null || !mySqlDataReader.Read())
 				{
-					bool flag9 = this.debug;
-					if (flag9)
+					if (this.debug)
 					{
 						MessageBox.Show("Unable to Find Version From DataBase");
 					}
@@ -328,30 +319,25 @@ namespace Startup
 					mySqlDataReader.Close();
 					this.server_found = true;
 					int intIniValue = this.getIntIniValue("CurrentVersion");
-					bool flag10 = this.debug;
-					if (flag10)
+					if (this.debug)
 					{
 						MessageBox.Show(string.Concat(new object[] { "Old Version is ", intIniValue, " New Version is ", num }));
 					}
-					bool flag11 = num != intIniValue;
-					if (flag11)
+					if (num != intIniValue)
 					{
-						bool flag12 = this.debug;
-						if (flag12)
+						if (this.debug)
 						{
 							MessageBox.Show("Preparing to Download new version");
 						}
 						backgroundWorker.ReportProgress(10);
 						try
 						{
-							bool flag13 = this.debug;
-							if (flag13)
+							if (this.debug)
 							{
 								MessageBox.Show("Searching for current instances");
 							}
 							Process[] processesByName = Process.GetProcessesByName("Crystal");
-							bool flag14 = processesByName.Length != 0;
-							if (flag14)
+							if (processesByName.Length != 0)
 							{
 								MessageBox.Show("There is a new version of Crystal available.  Please shutdown all Crystal PM Clients, so that the new version can be installed.\r\n  (Please click OK after closing all clients)", "Please exit all instances of Crystal PM");
 								processesByName = Process.GetProcessesByName("Crystal");
@@ -368,8 +354,7 @@ namespace Startup
 									}
 								}
 							}
-							bool flag15 = this.debug;
-							if (flag15)
+							if (this.debug)
 							{
 								MessageBox.Show("Finished Closing down current instances");
 							}
@@ -395,8 +380,7 @@ namespace Startup
 						}
 						catch (InvalidOperationException ex3)
 						{
-							bool flag16 = ex3.InnerException != null && ex3.InnerException is Win32Exception;
-							if (flag16)
+							if (ex3.InnerException != null && ex3.InnerException is Win32Exception)
 							{
 								Win32Exception ex4 = (Win32Exception)ex3.InnerException;
 								switch (ex4.NativeErrorCode)
@@ -420,29 +404,24 @@ namespace Startup
 							MessageBox.Show(ex5.Message + ((ex5.InnerException != null) ? (" " + ex5.InnerException.Message) : string.Empty));
 							return;
 						}
-						bool flag17 = this.debug;
-						if (flag17)
+						if (this.debug)
 						{
 							MessageBox.Show("Grabbing lastest files from database");
 						}
 						this.grabUpdate(backgroundWorker);
-						bool flag18 = this.debug;
-						if (flag18)
+						if (this.debug)
 						{
 							MessageBox.Show("Setting current version to " + num);
 						}
 						this.setIniValue("CurrentVersion", "" + num);
 					}
-					bool flag19 = this.debug;
-					if (flag19)
+					if (this.debug)
 					{
 						MessageBox.Show("Checking for crystal.exe");
 					}
-					bool flag20 = !File.Exists(this.filename);
-					if (flag20)
+					if (!File.Exists(this.filename))
 					{
-						bool flag21 = this.debug;
-						if (flag21)
+						if (this.debug)
 						{
 							MessageBox.Show("No crystal.exe is found");
 						}
@@ -456,13 +435,11 @@ namespace Startup
 			{
 				MessageBox.Show("Unable to start Crystal PM. " + ex6);
 			}
-			bool flag22 = array.Length != 0;
-			if (flag22)
+			if (array.Length != 0)
 			{
 				Bootstrap.StartServices(array);
 			}
-			bool flag23 = this.debug;
-			if (flag23)
+			if (this.debug)
 			{
 				MessageBox.Show("Finished");
 			}
