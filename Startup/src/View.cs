@@ -183,9 +183,8 @@ namespace Startup
 		public static string IPv6String(string encrypted)
 		{
 			string text = "127.0.0.1";
-			bool flag = string.IsNullOrEmpty(encrypted);
 			string text2;
-			if (flag)
+			if (string.IsNullOrEmpty(encrypted))
 			{
 				text2 = string.Empty;
 			}
@@ -463,17 +462,14 @@ namespace Startup
 		{
 			string text = "select name,data from insight_files";
 			MySqlDataReader mySqlDataReader = this.runQuery(text);
-			bool flag = mySqlDataReader != null;
-			if (flag)
+			if (mySqlDataReader != null)
 			{
-				bool flag2 = mySqlDataReader.Read();
-				if (flag2)
+				if (mySqlDataReader.Read())
 				{
 					do
 					{
 						string @string = mySqlDataReader.GetString(0);
-						bool flag3 = this.debug;
-						if (flag3)
+						if (this.debug)
 						{
 							MessageBox.Show("Saving " + @string);
 						}
@@ -503,8 +499,7 @@ namespace Startup
 				}
 				try
 				{
-					bool flag = File.Exists(fullPath);
-					if (flag)
+					if (File.Exists(fullPath))
 					{
 						File.Delete(fullPath);
 					}
@@ -527,8 +522,7 @@ namespace Startup
 			byte[] array;
 			try
 			{
-				bool flag = dr.GetDataTypeName(colnum).Equals("text");
-				if (flag)
+				if (dr.GetDataTypeName(colnum).Equals("text"))
 				{
 					string @string = dr.GetString(colnum);
 					Encoding encoding = Encoding.GetEncoding(1252);
@@ -566,9 +560,8 @@ namespace Startup
 		public int getIntIniValue(string value)
 		{
 			string iniValue = this.getIniValue(value);
-			bool flag = iniValue == null || iniValue.Equals("");
 			int num;
-			if (flag)
+			if (iniValue == null || iniValue.Equals(""))
 			{
 				num = 0;
 			}
@@ -602,8 +595,7 @@ namespace Startup
 					string text;
 					while ((text = streamReader.ReadLine()) != null)
 					{
-						bool flag = text.StartsWith(value + '=');
-						if (flag)
+						if (text.StartsWith(value + '='))
 						{
 							return text.Substring(value.Length + 1);
 						}
@@ -634,11 +626,9 @@ namespace Startup
 				string text;
 				while ((text = streamReader.ReadLine()) != null)
 				{
-					bool flag2 = text.StartsWith(pattern + '=');
-					if (flag2)
+					if (text.StartsWith(pattern + '='))
 					{
-						bool flag3 = !flag;
-						if (flag3)
+						if (!flag)
 						{
 							flag = true;
 							arrayList.Add(pattern + '=' + value);
@@ -651,8 +641,7 @@ namespace Startup
 					num++;
 				}
 				streamReader.Close();
-				bool flag4 = !flag;
-				if (flag4)
+				if (!flag)
 				{
 					arrayList.Add(pattern + '=' + value);
 				}
@@ -686,8 +675,7 @@ namespace Startup
 		{
 			if (disposing)
 			{
-				bool flag = this.components != null;
-				if (flag)
+				if (this.components != null)
 				{
 					this.components.Dispose();
 				}
@@ -790,11 +778,9 @@ namespace Startup
 			ServiceController[] services = ServiceController.GetServices();
 			foreach (ServiceController serviceController in services)
 			{
-				bool flag = serviceController.ServiceName.StartsWith("CrystalEpp");
-				if (flag)
+				if (serviceController.ServiceName.StartsWith("CrystalEpp"))
 				{
-					bool flag2 = serviceController.Status == ServiceControllerStatus.Running;
-					if (flag2)
+					if (serviceController.Status == ServiceControllerStatus.Running)
 					{
 						try
 						{
