@@ -152,9 +152,7 @@ namespace Startup
 
 		private void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
 		{
-			int progressPercentage = e.ProgressPercentage;
-			int num = progressPercentage;
-			switch (num)
+			switch (e.ProgressPercentage)
 			{
 			case 20:
 				this.label2.Text = "A new version of the code is available.";
