@@ -524,8 +524,7 @@ namespace Startup
 				{
 					string @string = dr.GetString(colnum);
 					Encoding encoding = Encoding.GetEncoding(1252);
-					byte[] bytes = encoding.GetBytes(@string);
-					array = bytes;
+					array = encoding.GetBytes(@string);
 				}
 				else
 				{
