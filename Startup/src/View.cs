@@ -246,39 +246,39 @@ namespace Startup
 
 		private void bw_DoWork(object sender, DoWorkEventArgs e)
 		{
-			string[] array = new string[0];
+			string[] stoppedServices = new string[0];
 			try
 			{
 				BackgroundWorker backgroundWorker = (BackgroundWorker)sender;
-				string text = Bootstrap.UserID;
-				string text2 = Bootstrap.Password;
-				string text3 = Bootstrap.Database;
-				string text4 = "3306";
+				string user = Bootstrap.UserID;
+				string password = Bootstrap.Password;
+				string database = Bootstrap.Database;
+				string port = "3306";
 				if (this.dbinfofile != null)
 				{
 					if (this.debug)
 					{
 						MessageBox.Show("Using " + this.dbinfofile);
 					}
-					string text5 = this.getIniValue("User", this.dbinfofile);
-					if (text5 != null && !text5.Equals(""))
+					string value = this.getIniValue("User", this.dbinfofile);
+					if (value != null && !value.Equals(""))
 					{
-						text = text5;
+						user = value;
 					}
-					text5 = this.getIniValue("Password", this.dbinfofile);
-					if (text5 != null && !text5.Equals(""))
+					value = this.getIniValue("Password", this.dbinfofile);
+					if (value != null && !value.Equals(""))
 					{
-						text2 = text5;
+						password = value;
 					}
-					text5 = this.getIniValue("DataBase", this.dbinfofile);
-					if (text5 != null && !text5.Equals(""))
+					value = this.getIniValue("DataBase", this.dbinfofile);
+					if (value != null && !value.Equals(""))
 					{
-						text3 = text5;
+						database = value;
 					}
-					text5 = this.getIniValue("Port", this.dbinfofile);
-					if (text5 != null && !text5.Equals(""))
+					value = this.getIniValue("Port", this.dbinfofile);
+					if (value != null && !value.Equals(""))
 					{
-						text4 = text5;
+						port = value;
 					}
 				}
 				this.con = new MySqlConnection(string.Concat(new string[]
@@ -286,21 +286,21 @@ namespace Startup
 					"Data Source=",
 					(string)e.Argument,
 					";Database=",
-					text3,
+					database,
 					";User ID=",
-					text,
+					user,
 					";Password=",
-					text2,
+					password,
 					";Port=",
-					text4
+					port
 				}));
-				string text6 = "select version from insightpm";
+				string query = "select version from insightpm";
 				if (this.debug)
 				{
 					MessageBox.Show("Creates Query");
 				}
-				MySqlDataReader mySqlDataReader = this.runQuery(text6);
-				int num = 0;
+				MySqlDataReader mySqlDataReader = this.runQuery(query);
+				int newVersion = 0;
 				if (mySqlDataReader == null || !mySqlDataReader.Read())
 				{
 					if (this.debug)
@@ -312,15 +312,15 @@ namespace Startup
 				}
 				else
 				{
-					num = mySqlDataReader.GetInt32(0);
+					newVersion = mySqlDataReader.GetInt32(0);
 					mySqlDataReader.Close();
 					this.server_found = true;
-					int intIniValue = this.getIntIniValue("CurrentVersion");
+					int oldVersion = this.getIntIniValue("CurrentVersion");
 					if (this.debug)
 					{
-						MessageBox.Show(string.Concat(new object[] { "Old Version is ", intIniValue, " New Version is ", num }));
+						MessageBox.Show(string.Concat(new object[] { "Old Version is ", oldVersion, " New Version is ", newVersion }));
 					}
-					if (num != intIniValue)
+					if (newVersion != oldVersion)
 					{
 						if (this.debug)
 						{
@@ -363,7 +363,7 @@ namespace Startup
 						}
 						try
 						{
-							array = Bootstrap.StopServices();
+							stoppedServices = Bootstrap.StopServices();
 						}
 						catch (SecurityException)
 						{
@@ -408,9 +408,9 @@ namespace Startup
 						this.grabUpdate(backgroundWorker);
 						if (this.debug)
 						{
-							MessageBox.Show("Setting current version to " + num);
+							MessageBox.Show("Setting current version to " + newVersion);
 						}
-						this.setIniValue("CurrentVersion", "" + num);
+						this.setIniValue("CurrentVersion", "" + newVersion);
 					}
 					if (this.debug)
 					{
@@ -424,7 +424,7 @@ namespace Startup
 						}
 						backgroundWorker.ReportProgress(30);
 						this.grabUpdate(backgroundWorker);
-						this.setIniValue("CurrentVersion", "" + num);
+						this.setIniValue("CurrentVersion", "" + newVersion);
 					}
 				}
 			}
@@ -432,9 +432,9 @@ namespace Startup
 			{
 				MessageBox.Show("Unable to start Crystal PM. " + ex6);
 			}
-			if (array.Length != 0)
+			if (stoppedServices.Length != 0)
 			{
-				Bootstrap.StartServices(array);
+				Bootstrap.StartServices(stoppedServices);
 			}
 			if (this.debug)
 			{
