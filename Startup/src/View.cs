@@ -357,9 +357,9 @@ namespace Startup
 							}
 							backgroundWorker.ReportProgress(20);
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							MessageBox.Show("Possible Error.  Please shutdown all other instances of Crystal.exe, then press OK. " + ex2.ToString());
+							MessageBox.Show("Possible Error.  Please shutdown all other instances of Crystal.exe, then press OK. " + ex.ToString());
 						}
 						try
 						{
@@ -375,12 +375,12 @@ namespace Startup
 							MessageBox.Show("The current Windows User does not have permissions to see Services.  Try running again as Administrator.");
 							return;
 						}
-						catch (InvalidOperationException ex3)
+						catch (InvalidOperationException ex)
 						{
-							if (ex3.InnerException != null && ex3.InnerException is Win32Exception)
+							if (ex.InnerException != null && ex.InnerException is Win32Exception)
 							{
-								Win32Exception ex4 = (Win32Exception)ex3.InnerException;
-								switch (ex4.NativeErrorCode)
+								Win32Exception win32Exception = (Win32Exception)ex.InnerException;
+								switch (win32Exception.NativeErrorCode)
 								{
 								case 1058:
 									MessageBox.Show("Can not install service right now because it is in the process of being removed.  Please reboot your computer to complete the removal process.");
@@ -389,16 +389,16 @@ namespace Startup
 									MessageBox.Show("An error was encountered while starting the service, check Windows Event Log.");
 									return;
 								default:
-									MessageBox.Show(ex3.Message + ((ex3.InnerException != null) ? (" " + ex3.InnerException.Message) : string.Empty));
+									MessageBox.Show(ex.Message + ((ex.InnerException != null) ? (" " + ex.InnerException.Message) : string.Empty));
 									return;
 								}
 							}
-							MessageBox.Show(ex3.Message + ((ex3.InnerException != null) ? (" " + ex3.InnerException.Message) : string.Empty));
+							MessageBox.Show(ex.Message + ((ex.InnerException != null) ? (" " + ex.InnerException.Message) : string.Empty));
 							return;
 						}
-						catch (Exception ex5)
+						catch (Exception ex)
 						{
-							MessageBox.Show(ex5.Message + ((ex5.InnerException != null) ? (" " + ex5.InnerException.Message) : string.Empty));
+							MessageBox.Show(ex.Message + ((ex.InnerException != null) ? (" " + ex.InnerException.Message) : string.Empty));
 							return;
 						}
 						if (this.debug)
@@ -428,9 +428,9 @@ namespace Startup
 					}
 				}
 			}
-			catch (Exception ex6)
+			catch (Exception ex)
 			{
-				MessageBox.Show("Unable to start Crystal PM. " + ex6);
+				MessageBox.Show("Unable to start Crystal PM. " + ex);
 			}
 			if (stoppedServices.Length != 0)
 			{
