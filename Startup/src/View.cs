@@ -458,21 +458,21 @@ namespace Startup
 
 		private void grabUpdate(BackgroundWorker bw)
 		{
-			string text = "select name,data from insight_files";
-			MySqlDataReader mySqlDataReader = this.runQuery(text);
+			string query = "select name,data from insight_files";
+			MySqlDataReader mySqlDataReader = this.runQuery(query);
 			if (mySqlDataReader != null)
 			{
 				if (mySqlDataReader.Read())
 				{
 					do
 					{
-						string @string = mySqlDataReader.GetString(0);
+						string name = mySqlDataReader.GetString(0);
 						if (this.debug)
 						{
-							MessageBox.Show("Saving " + @string);
+							MessageBox.Show("Saving " + name);
 						}
 						byte[] blob = this.getBlob(mySqlDataReader, 1);
-						this.saveFile(@string, blob, bw);
+						this.saveFile(name, blob, bw);
 					}
 					while (mySqlDataReader.Read());
 				}
@@ -517,25 +517,25 @@ namespace Startup
 
 		private byte[] getBlob(MySqlDataReader dr, int colnum)
 		{
-			byte[] array;
+			byte[] blob;
 			try
 			{
 				if (dr.GetDataTypeName(colnum).Equals("text"))
 				{
-					string @string = dr.GetString(colnum);
+					string text = dr.GetString(colnum);
 					Encoding encoding = Encoding.GetEncoding(1252);
-					array = encoding.GetBytes(@string);
+					blob = encoding.GetBytes(text);
 				}
 				else
 				{
-					array = (byte[])dr.GetValue(colnum);
+					blob = (byte[])dr.GetValue(colnum);
 				}
 			}
 			catch (Exception)
 			{
-				array = null;
+				blob = null;
 			}
-			return array;
+			return blob;
 		}
 
 		private MySqlDataReader runQuery(string query)
