@@ -103,18 +103,18 @@ namespace Startup
 			}
 			else
 			{
-				string text = this.getIniValue("DataSource");
+				string dataSource = this.getIniValue("DataSource");
 				if (this.debug)
 				{
 					MessageBox.Show("Using ini file located at " + this.inifile);
 				}
-				if (text == null)
+				if (dataSource == null)
 				{
 					this.Show1();
 				}
 				else
 				{
-					this.textBox1.Text = text;
+					this.textBox1.Text = dataSource;
 					BackgroundWorker backgroundWorker = new BackgroundWorker();
 					backgroundWorker.WorkerReportsProgress = true;
 					backgroundWorker.DoWork += this.bw_DoWork;
@@ -557,23 +557,23 @@ namespace Startup
 		public int getIntIniValue(string value)
 		{
 			string iniValue = this.getIniValue(value);
-			int num;
+			int result;
 			if (iniValue == null || iniValue.Equals(""))
 			{
-				num = 0;
+				result = 0;
 			}
 			else
 			{
 				try
 				{
-					num = int.Parse(iniValue);
+					result = int.Parse(iniValue);
 				}
 				catch (Exception)
 				{
-					num = 0;
+					result = 0;
 				}
 			}
-			return num;
+			return result;
 		}
 
 		public string getIniValue(string value)
@@ -619,15 +619,15 @@ namespace Startup
 				streamReader = new StreamReader(File.Open(this.inifile, FileMode.OpenOrCreate));
 				ArrayList arrayList = new ArrayList();
 				int num = 0;
-				bool flag = false;
+				bool done = false;
 				string text;
 				while ((text = streamReader.ReadLine()) != null)
 				{
 					if (text.StartsWith(pattern + '='))
 					{
-						if (!flag)
+						if (!done)
 						{
-							flag = true;
+							done = true;
 							arrayList.Add(pattern + '=' + value);
 						}
 					}
@@ -638,7 +638,7 @@ namespace Startup
 					num++;
 				}
 				streamReader.Close();
-				if (!flag)
+				if (!done)
 				{
 					arrayList.Add(pattern + '=' + value);
 				}
@@ -797,9 +797,9 @@ namespace Startup
 
 		public static void StartServices(string[] serviceNames)
 		{
-			foreach (string text in serviceNames)
+			foreach (string serviceName in serviceNames)
 			{
-				ServiceController serviceController = new ServiceController(text);
+				ServiceController serviceController = new ServiceController(serviceName);
 				serviceController.Start();
 			}
 		}
