@@ -99,7 +99,7 @@ namespace Startup
 			this.textBox1.LostFocus += new EventHandler(this.tb_LF);
 			if (!File.Exists(this.inifile))
 			{
-				this.Show1();
+				this.AskForServer();
 			}
 			else
 			{
@@ -110,7 +110,7 @@ namespace Startup
 				}
 				if (dataSource == null)
 				{
-					this.Show1();
+					this.AskForServer();
 				}
 				else
 				{
@@ -141,7 +141,7 @@ namespace Startup
 				}
 				else
 				{
-					this.Show1();
+					this.AskForServer();
 				}
 			}
 			catch (Exception ex)
@@ -447,7 +447,7 @@ namespace Startup
 			this.setIniValue("DataSource", this.textBox1.Text);
 		}
 
-		public void Show1()
+		public void AskForServer()
 		{
 			this.label1.Text = "Problem Contacting Server.  Please Enter Server Name:";
 			this.textBox1.Enabled = true;
@@ -764,7 +764,7 @@ namespace Startup
 			}
 			catch (Exception)
 			{
-				this.Show1();
+				this.AskForServer();
 			}
 		}
 
