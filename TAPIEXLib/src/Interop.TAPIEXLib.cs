@@ -29,14 +29,14 @@ namespace TAPIEXLib {
         public virtual extern MemoryBuffer Item([In()] [MarshalAs(UnmanagedType.Struct)] object Index);
         
         /// <summary>
-        /// DispId -4 is the standard enumerator slot, and TypeLibFunc 1 marks the member as
+        /// DispId -4 is the standard enumerator slot, and the member is marked
         /// restricted. The custom marshaler turns the returned COM enumerator into an IEnumerator,
         /// which is what lets foreach work on this class. The assembly name in MarshalType must
         /// resolve at run time, or the call fails when the marshaler is loaded.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(-4)]
-        [TypeLibFunc(((short)(1)))]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, C" +
             "ustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a" +
             "3a")]
@@ -358,12 +358,12 @@ namespace TAPIEXLib {
     }
     
     /// <summary>
-    /// TypeLibType 18 is FCanCreate (2) plus FHidden (16). The same flags are used on the call and
+    /// FCanCreate plus FHidden: the same flags are used on the call and
     /// call-collection classes.
     /// </summary>
     [ComImport()]
     [Guid("DDC151CF-DB60-4C39-9DF2-88983F5396D4")]
-    [TypeLibType(((short)18))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public class TAPIAddressClass : ITAPIAddress, TAPIAddress {
         
@@ -391,7 +391,7 @@ namespace TAPIEXLib {
     
     [ComImport()]
     [Guid("334098B3-FD71-4892-B9C7-01CC6C045F08")]
-    [TypeLibType(((short)18))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     public partial class TAPICallClass : ITAPICall, TAPICall {
         
@@ -470,12 +470,12 @@ namespace TAPIEXLib {
         public virtual extern bool Redirect([MarshalAs(UnmanagedType.BStr)] string DialableAddr);
         
         /// <summary>
-        /// TypeLibFunc 64 is FHidden, which keeps this member out of type-library browsers. It can
+        /// FHidden keeps this member out of type-library browsers. It can
         /// still be called.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(36)]
-        [TypeLibFunc(((short)64))]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern bool Deallocate();
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -608,7 +608,7 @@ namespace TAPIEXLib {
     /// </summary>
     [ComImport()]
     [Guid("9D2FA4C6-D801-426A-9269-CE3AF8AA0B6C")]
-    [TypeLibType(((short)18))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     [ClassInterface(ClassInterfaceType.None)]
     [DefaultMember("Item")]
     public class TAPICallsClass : ITAPICalls, TAPICalls, IEnumerable {
@@ -627,7 +627,7 @@ namespace TAPIEXLib {
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(-4)]
-        [TypeLibFunc(((short)(1)))]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, C" +
             "ustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a" +
             "3a")]

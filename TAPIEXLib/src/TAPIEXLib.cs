@@ -9,11 +9,11 @@ namespace TAPIEXLib
     using System.Collections.Generic;
     
     
-    [TypeLibType(((short)(2)))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComImport()]
     [ComSourceInterfaces(typeof(_ITAPIExEvents))]
     [Guid("256DE321-02F0-4238-8116-2A40E62DDBFE")]
-    [ClassInterface(((short)(0)))]
+    [ClassInterface(ClassInterfaceType.None)]
     public partial class TAPIExCtlClass : ITAPIEx, TAPIExCtl, _ITAPIExEvents_Event {
         
         /// <summary>
@@ -168,9 +168,9 @@ namespace TAPIEXLib
         TTM_BILLING = 16,
     }
     
-    [TypeLibType(((short)(18)))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     [ComImport()]
-    [ClassInterface(((short)(0)))]
+    [ClassInterface(ClassInterfaceType.None)]
     [Guid("B5693E94-17D9-4D55-BC3D-158962593103")]
     public partial class TAPILineClass : ITAPILine, TAPILine {
         
@@ -243,7 +243,7 @@ namespace TAPIEXLib
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(35)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern AddressTranslationInfo TranslateAddress([MarshalAs(UnmanagedType.BStr)] string sAddressToTranslate, int PermanentCardID, [In] [ComAliasName("TAPIEXLib.LINETRANSLATEOPTION")] LINETRANSLATEOPTION TranslateOptions = ((LINETRANSLATEOPTION)(0)));
+        public virtual extern AddressTranslationInfo TranslateAddress([MarshalAs(UnmanagedType.BStr)] string sAddressToTranslate, int PermanentCardID, [In] [ComAliasName("TAPIEXLib.LINETRANSLATEOPTION")] LINETRANSLATEOPTION TranslateOptions = 0);
         
         /// <summary>
         /// hwndOwner is a 32-bit int, so the owner window handle must fit in that width.
@@ -272,9 +272,9 @@ namespace TAPIEXLib
     
     [ComImport()]
     [Guid("560AC039-F224-4823-93CD-9435C79D9DBB")]
-    [ClassInterface(((short)(0)))]
+    [ClassInterface(ClassInterfaceType.None)]
     [DefaultMember("Item")]
-    [TypeLibType(((short)(18)))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     public partial class TAPILinesClass : ITAPILines, TAPILines, IEnumerable {
         
         /// <summary>
@@ -292,7 +292,7 @@ namespace TAPIEXLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(-4)]
-        [TypeLibFunc(((short)(1)))]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler" +
             ", CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d" +
             "50a3a")]
@@ -301,8 +301,8 @@ namespace TAPIEXLib
     
     [ComImport()]
     [Guid("EC2B4109-5F67-4848-9E40-CD0C94093E0F")]
-    [ClassInterface(((short)(0)))]
-    [TypeLibType(((short)(18)))]
+    [ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     public partial class TAPIPhoneClass : ITAPIPhone, TAPIPhone {
         
         /// <summary>
@@ -333,8 +333,8 @@ namespace TAPIEXLib
     
     [ComImport()]
     [Guid("FF700D01-8E28-487C-9597-5640857FFF58")]
-    [ClassInterface(((short)(0)))]
-    [TypeLibType(((short)(18)))]
+    [ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     [DefaultMember("Item")]
     public partial class TAPIPhonesClass : ITAPIPhones, TAPIPhones, IEnumerable {
         
@@ -353,7 +353,7 @@ namespace TAPIEXLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [DispId(-4)]
-        [TypeLibFunc(((short)(1)))]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler" +
             ", CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d" +
             "50a3a")]
@@ -439,8 +439,8 @@ namespace TAPIEXLib
     
     [ComImport()]
     [Guid("FE6CA1DD-33C2-4675-91A0-0CDE434D2E3A")]
-    [ClassInterface(((short)(0)))]
-    [TypeLibType(((short)(18)))]
+    [ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FHidden)]
     public partial class WaveFormatClass : IWaveFormat, WaveFormat {
         
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
