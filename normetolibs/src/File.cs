@@ -53,7 +53,7 @@ namespace normeto.libs
 
 		public static byte[] getBytesFromFile(java.io.File file)
 		{
-			java.io.InputStream is_ation = new java.io.FileInputStream(file);
+			java.io.InputStream input = new java.io.FileInputStream(file);
 			sbyte[] bytes;
 			try
 			{
@@ -73,7 +73,7 @@ namespace normeto.libs
 				int numRead = 0;
 				// read may return fewer bytes than asked, so it loops until the array is full or read
 				// returns -1 at end of stream.
-				while (offset < bytes.Length && (numRead = is_ation.read(bytes, offset, bytes.Length - offset)) >= 0)
+				while (offset < bytes.Length && (numRead = input.read(bytes, offset, bytes.Length - offset)) >= 0)
 				{
 					offset += numRead;
 				}
@@ -85,7 +85,7 @@ namespace normeto.libs
 			}
 			finally
 			{
-				is_ation.close();
+				input.close();
 			}
 			return getUbytes(bytes);
 		}
