@@ -1375,9 +1375,8 @@ namespace normeto.libs {
     /// With extra buttons perameter
     /// </summary>
     public static void set_enableAll(Control ctrl, bool @bool, bool buttonsAlso) {
-      const bool oppTrue = true;
       if (ctrl is TextBox) {
-        ((TextBox) ctrl).ReadOnly = @bool != oppTrue;
+        ((TextBox) ctrl).ReadOnly = !@bool;
       } else if (ctrl is ComboBox || ctrl is RadioButton || ctrl is DateTimePicker || ctrl is CheckBox || ctrl is NumericUpDown || (buttonsAlso && ctrl is Button)) {
         ctrl.Enabled = @bool;
       } else {
