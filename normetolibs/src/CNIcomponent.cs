@@ -36,8 +36,7 @@ namespace normeto.libs
 				// An unparseable date string is caught below and also yields null.
 				if(str == null || str.Equals(""))
 					return null;
-				java.sql.Date date = java.sql.Date.valueOf(str);
-				return date;
+				return java.sql.Date.valueOf(str);
 			} catch(System.Exception) {
 			}
 			return null;

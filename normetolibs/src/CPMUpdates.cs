@@ -15,8 +15,7 @@ namespace normeto.libs
 		{
 			// Shallow copy of all five fields. Since there are only value types and strings, the
 			// copy behaves as independent.
-			CPMUpdates t = (CPMUpdates) base.MemberwiseClone();
-			return t;
+			return base.MemberwiseClone();
 		}
 		
 		

@@ -14,8 +14,7 @@ namespace normeto.libs
 		{
 			// Shallow copy; the text string is shared, which is harmless because strings are
 			// immutable.
-			Help_Log t = (Help_Log) base.MemberwiseClone();
-			return t;
+			return base.MemberwiseClone();
 		}
 		
 		public Help_Log(int _action, int _subaction, System.String _text)

@@ -690,8 +690,7 @@ namespace normeto.libs {
     /// </summary>
     /// <returns> null if not found, Frame object if found. </returns>
     public virtual Frame getFrame(long upc) {
-      Frame temp = data.getFrame(upc);
-      return temp;
+      return data.getFrame(upc);
     }
     /// <summary>
     /// Gets the computerized frame based upon its unique upc from the inventory.
@@ -1244,8 +1243,7 @@ namespace normeto.libs {
     /// Creates a FramePageData for a specified patient
     /// </summary>
     public virtual int createFPD(FramePageData fpd) {
-      int fpid = data.createFPD(fpd);
-      return fpid;
+      return data.createFPD(fpd);
     }
     public virtual FrameOrder getFrameOrder(int fpid, int acctid) {
       return data.getFrameOrder(fpid, acctid);
@@ -1765,8 +1763,7 @@ namespace normeto.libs {
       return readIniFile(15,1);
     }
     public virtual string readInvLabelDefaults(int type) {
-      int numToAdd = type;
-      return data.getINIdata(17+numToAdd);
+      return data.getINIdata(17+type);
     }
     /// <summary>
     /// This writes to the proper ini file, if there is no text, there is no write, the first
@@ -1806,8 +1803,7 @@ namespace normeto.libs {
       writeIniFile(vals, 15);
     }
     public virtual void writeInvLabelDefaults(int type, string vals) {
-      int numToAdd = type;
-      data.updateINIFile(17+numToAdd,1,vals);
+      data.updateINIFile(17+type,1,vals);
     }
     public virtual string[] getCollectionFromUPCCD(string man) {
       return data.getCollectionFromUPCCD(man);
