@@ -22,7 +22,7 @@ public class Billing : CNIcomponent
     public System.String diags;
     
     public Billing()
-        : this("XX",null,"Unknown Billing Code",(short)0,false,false,0,"",(short)0,false, false, false, false, "","", "", false, "") {
+        : this("XX",null,"Unknown Billing Code",0,false,false,0,"",0,false, false, false, false, "","", "", false, "") {
     }
     
     public Billing(System.String billing_code, System.String proc_code, System.String description, short t_type,

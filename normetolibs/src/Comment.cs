@@ -26,8 +26,8 @@ namespace normeto.libs
 		public static CNIcomponent readXML(String xml)
 		{
 			Comment cp = new Comment();
-			cp.comid = (int)getIntFromXML(xml, "a");
-			cp.acctid = (int)getIntFromXML(xml, "b");
+			cp.comid = getIntFromXML(xml, "a");
+			cp.acctid = getIntFromXML(xml, "b");
 			// Missing or unparseable dates come back as null.
 			cp.day = getDateFromXML(xml, "c");
 			cp.text = getStrFromXML(xml, "d");
@@ -37,9 +37,9 @@ namespace normeto.libs
 
 		public virtual String writeXML() {
 			// Zero ids are omitted on write and read back as 0.
-			return makexml((long)comid, "a") +
-			makexml((long)acctid, "b") +
-			makexml((Object)day, "c") +
+			return makexml(comid, "a") +
+			makexml(acctid, "b") +
+			makexml(day, "c") +
 			makexml(text, "d") +
 			makexml(type, "e");
 		}

@@ -108,7 +108,7 @@ namespace normeto.libs{
 			String temp = makexml(xml[0], ""+0);
 			for ( int i=1; i<7; i++)
 				temp += makexml(xml[i], ""+i);
-			return makexml((long)empid, "a")+makexml((object)day, "b")+temp;
+			return makexml(empid, "a")+makexml(day, "b")+temp;
 		}
 
 		public virtual Time getsTime(int num){

@@ -36,7 +36,7 @@ namespace normeto.libs{
 		public String other1;
 		public String other2;
 
-		public Employee():this(0, "NONE", (String)null, false, "", "", "", "", "", "", "", "", "", "", "", "", false, "", "", "", false, "", "", "", "", "", "", false, false, "", "", "", ""){}
+		public Employee():this(0, "NONE", null, false, "", "", "", "", "", "", "", "", "", "", "", "", false, "", "", "", false, "", "", "", "", "", "", false, false, "", "", "", ""){}
 
 		public Employee(int _empid, String xml, bool _active){
 			empid = _empid;

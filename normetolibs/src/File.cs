@@ -48,7 +48,7 @@ namespace normeto.libs
 		{
 			// Tags here must stay matched with readXML: a=fid, b=acctid, c=filename,
 			// d=description, e=date, f=table. The data bytes are never written.
-			return new System.Text.StringBuilder().Append(CNIcomponent.makexml((long) fid, "a")).Append(CNIcomponent.makexml((long) acctid, "b")).Append(CNIcomponent.makexml(filename, "c")).Append(CNIcomponent.makexml(description, "d")).Append(CNIcomponent.makexml((object) date, "e")).Append(CNIcomponent.makexml((long) table, "f")).ToString();
+			return new System.Text.StringBuilder().Append(CNIcomponent.makexml(fid, "a")).Append(CNIcomponent.makexml(acctid, "b")).Append(CNIcomponent.makexml(filename, "c")).Append(CNIcomponent.makexml(description, "d")).Append(CNIcomponent.makexml(date, "e")).Append(CNIcomponent.makexml(table, "f")).ToString();
 		}
 
 		public static byte[] getBytesFromFile(java.io.File file)

@@ -72,7 +72,7 @@ namespace normeto.libs
 			string[] vals = new string[sLen];
 
 			for (int x = 0; x < tags.Length; x++)
-				tags[x] = new System.Text.StringBuilder().Append("").Append((char) (((int) 'a') + x)).ToString();
+				tags[x] = new System.Text.StringBuilder().Append("").Append((char) ('a' + x)).ToString();
 
 			vals[0] = manufacturer;
 			vals[1] = collection;

@@ -114,7 +114,7 @@ namespace normeto.libs {
     /// Formats the Date in the preferred format
     /// </summary>
     public static string displayDate(java.sql.Date dt) {
-      return displayDate(dt, (string) null);
+      return displayDate(dt, null);
     }
     /// <summary>
     /// Converts a DateTime into a time  (keeps the hh:mm:ss)
@@ -2325,7 +2325,7 @@ namespace normeto.libs {
     public virtual Billing[] sortBilling(Billing[] b) {
       for (int j = 0; j < b.Length; j++) {
         for (int i = j + 1; i < b.Length; i++) {
-          Billing bol = (Billing) b[i];
+          Billing bol = b[i];
           if (compareBill(b[j].billid, b[i].billid) > 0) {
             b[i] = b[j];
             b[j] = bol;

@@ -120,9 +120,8 @@ namespace normeto.libs
 		
 		public virtual System.String writeXML()
 		{
-			// Ints are cast to long and the time to object to pick the matching makexml overload.
 			// Tag "a1" must not be mistaken for "a".
-			return makexml(alerts, "a1") + makexml((long) duration, "f") + makexml(notes, "g") + makexml(confirmed, "h") + makexml(type, "i") + makexml((object) this.signedinTime, "j") + makexml((long) signedoutMin, "k") + makexml(cancelled, "l") + makexml(yearOut, "m") + makexml((long) typec, "n");
+			return makexml(alerts, "a1") + makexml(duration, "f") + makexml(notes, "g") + makexml(confirmed, "h") + makexml(type, "i") + makexml(this.signedinTime, "j") + makexml(signedoutMin, "k") + makexml(cancelled, "l") + makexml(yearOut, "m") + makexml(typec, "n");
 		}
 	}
 }

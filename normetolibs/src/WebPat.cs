@@ -38,7 +38,7 @@ namespace normeto.libs
 				+ makexml(p.patient_middle_name, "patient_middle_name") + makexml(p.patient_suffix, "patient_suffix") + makexml(p.patient_nickname, "patient_nickname")
 				+ makexml(p.patient_address1, "patient_address1") + makexml(p.patient_address2, "patient_address2") + makexml(p.patient_city, "patient_city")
 				+ makexml(p.patient_state, "patient_state") + makexml(p.patient_zip, "patient_zip") + makexml(p.patient_sex, "patient_sex")
-				+ makexml(p.patient_home_phone, "patient_home_phone") + makexml(p.patient_work_phone, "patient_work_phone") + makexml((object)p.birthday, "birthday");
+				+ makexml(p.patient_home_phone, "patient_home_phone") + makexml(p.patient_work_phone, "patient_work_phone") + makexml(p.birthday, "birthday");
 		}
 	}
 }
