@@ -114,15 +114,15 @@ public class Billing : CNIcomponent
         for (int i = 0; i < groups.Length; i++) {
             // An entry without a comma or with a non-numeric prefix throws here.
             System.String str =             groups[i].Substring(0,groups[i].IndexOf(','));
-            int _int =             int.Parse(str);
-            if (_int > maxgroup) maxgroup = _int;
+            int groupnum =             int.Parse(str);
+            if (groupnum > maxgroup) maxgroup = groupnum;
         }
         System.String[] garr = new System.String[maxgroup+1];
         for (int i = 0; i < groups.Length; i++) {
             int comma =             groups[i].IndexOf(',');
             System.String str =             groups[i].Substring(0,comma);
-            int _int =             int.Parse(str);
-            garr[_int] = groups[i].Substring(comma+1);
+            int groupnum =             int.Parse(str);
+            garr[groupnum] = groups[i].Substring(comma+1);
         }
         return garr;
     }

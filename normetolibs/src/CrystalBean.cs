@@ -319,9 +319,9 @@ namespace normeto.libs
             MySqlDataReader dr = runQuery(update);
             if (dr != null && dr.Read())
             {
-                String stuff = dr.GetString(0);
+                String status = dr.GetString(0);
                 dr.Close();
-                return stuff;
+                return status;
             }
             close(dr);
             return "No Updates Found";
@@ -444,8 +444,8 @@ namespace normeto.libs
             do
             {
                 int id = dr.GetInt32(0);
-                int p2 = dr.GetInt32(1);
-                if (p2 != acctid) // someone is changing to a different account - can't allow
+                int rowAcctid = dr.GetInt32(1);
+                if (rowAcctid != acctid) // someone is changing to a different account - can't allow
                 {
                     close(dr);
                     return -1;

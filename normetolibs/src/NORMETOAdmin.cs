@@ -1566,11 +1566,11 @@ namespace normeto.libs {
     /// Gets a patient photo
     /// </summary>
     public virtual Image getPatPhoto(int acctid) {
-      byte[] mim = data.getPatPhoto(acctid);
-      if (mim == null) {
+      byte[] photo = data.getPatPhoto(acctid);
+      if (photo == null) {
         return null;
       }
-      return Image.FromStream(new MemoryStream(mim));
+      return Image.FromStream(new MemoryStream(photo));
     }
     /// <summary>
     /// Retrieves all EmployeeSched objects - one for each week
@@ -1605,17 +1605,17 @@ namespace normeto.libs {
     /// </summary>
     public virtual Patient[] getAllPatsReport(int age1, int age2, char sex, char clSpec, string zip, char newsletter, char statements, string[] diags, java.sql.Date d1, java.sql.Date d2, java.sql.Date d3, java.sql.Date d4, char futureAppts, char validAddress, int[] withINS, int[] withoutINS, java.sql.Date d5, java.sql.Date d6, java.sql.Date d7, java.sql.Date d8, char spec_only, char valid_email, java.sql.Date d9, java.sql.Date d10, string[] billids) {
       DateTime today = DateTime.Today;
-      java.sql.Date hireDate = null;
+      java.sql.Date bday1 = null;
       if (age2 > -1) {
         DateTime birthTime2 = today.AddYears(-age2 - 1);
-        hireDate = convertDTtoSQL(birthTime2.AddDays(1));
+        bday1 = convertDTtoSQL(birthTime2.AddDays(1));
       }
-      java.sql.Date bday = null;
+      java.sql.Date bday2 = null;
       if (age1 > -1) {
-        bday = convertDTtoSQL(today.AddYears(-age1));
+        bday2 = convertDTtoSQL(today.AddYears(-age1));
       }
       //get those between the ages...
-      Patient[] temp = data.getAllPatsReport(hireDate,bday,sex,clSpec,zip,newsletter,statements,diags,d1,d2,validAddress,withINS,withoutINS,d5,d6,valid_email);
+      Patient[] temp = data.getAllPatsReport(bday1,bday2,sex,clSpec,zip,newsletter,statements,diags,d1,d2,validAddress,withINS,withoutINS,d5,d6,valid_email);
       if (temp.Length == 0) {
         return temp;
       }
