@@ -65,10 +65,7 @@ namespace normeto.libs
 					global::System.Console.Out.WriteLine("File is too large to process");
 					return null;
 				}
-				int sLen = (int) length;
-				if (sLen < 0)
-					throw new java.lang.NegativeArraySizeException();
-				bytes = new sbyte[sLen];
+				bytes = new sbyte[(int) length];
 				int offset = 0;
 				int numRead = 0;
 				// read may return fewer bytes than asked, so it loops until the array is full or read
@@ -95,10 +92,7 @@ namespace normeto.libs
 		/// </summary>
 		public static byte[] getUbytes(sbyte[] temp)
 		{
-			int sLen = temp.Length;
-			if (sLen < 0)
-				throw new java.lang.NegativeArraySizeException();
-			byte[] bytes = new byte[sLen];
+			byte[] bytes = new byte[temp.Length];
 
 			for (int x = 0; x < temp.Length; x++)
 				bytes[x] = (byte) temp[x];
@@ -108,10 +102,7 @@ namespace normeto.libs
 
 		public static sbyte[] getBytes(byte[] temp)
 		{
-			int sLen = temp.Length;
-			if (sLen < 0)
-				throw new java.lang.NegativeArraySizeException();
-			sbyte[] bytes = new sbyte[sLen];
+			sbyte[] bytes = new sbyte[temp.Length];
 
 			for (int x = 0; x < temp.Length; x++)
 				bytes[x] = (sbyte) temp[x];

@@ -61,15 +61,9 @@ namespace normeto.libs
 		/// </summary>
 		public override string getXML()
 		{
-			int sLen = 16;
-			if (sLen < 0)
-				throw new java.lang.NegativeArraySizeException();
-			string[] tags = new string[sLen];
+			string[] tags = new string[16];
 
-			sLen = 16;
-			if (sLen < 0)
-				throw new java.lang.NegativeArraySizeException();
-			string[] vals = new string[sLen];
+			string[] vals = new string[16];
 
 			for (int x = 0; x < tags.Length; x++)
 				tags[x] = new System.Text.StringBuilder().Append("").Append((char) ('a' + x)).ToString();
