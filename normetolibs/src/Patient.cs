@@ -214,7 +214,7 @@ namespace normeto.libs
 				if (name.Length == 0)
 					return "No Name Available";
 				else
-					return name.Substring(0, (name.Length - 1) - (0));
+					return name.Substring(0, name.Length - 1);
 			}
 			else
 			{
@@ -235,7 +235,7 @@ namespace normeto.libs
 				if (name.Length == 0)
 					return "No Name Available";
 				else
-					return name.Substring(0, (name.Length - 1) - (0));
+					return name.Substring(0, name.Length - 1);
 			}
 		}
 
