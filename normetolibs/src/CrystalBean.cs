@@ -290,7 +290,7 @@ namespace normeto.libs
             }
             close(dr);
             runUpdate("update alerts set status=2 where crystalpmid=" + crystalpmid + " and status=1");
-            return (String[])al.ToArray(System.Type.GetType("System.String"));
+            return (String[])al.ToArray(typeof(String));
         }
 
         public virtual byte[] getBlob(MySqlDataReader dr, int colnum)
@@ -402,7 +402,7 @@ namespace normeto.libs
                     al.Add(new WebPat(crystalpmid, id, pageid, passcode, notes, xml, dateadd, datestop, datefilled, dateimported, acctid));
                 }while (dr.Read());
                 close(dr);
-                return (WebPat[])al.ToArray(System.Type.GetType("normeto.libs.WebPat"));
+                return (WebPat[])al.ToArray(typeof(WebPat));
             }
             close(dr);
             return new WebPat[0];

@@ -178,7 +178,7 @@ namespace normeto.libs
 			}
 			
 			
-			return (System.String[][]) v.ToArray(System.Type.GetType("System.String[]"));
+			return (System.String[][]) v.ToArray(typeof(System.String[]));
 		}
 		
 		public virtual bool isVoid()
