@@ -147,9 +147,7 @@ public class Billing : CNIcomponent
             if (str != null && !str.Equals("")) arr.Add(str);
         }
         
-        System.String[] strarr = (System.String[]) arr.ToArray(typeof(System.String));
-        
-        return strarr;
+        return (System.String[]) arr.ToArray(typeof(System.String));
     }
 }
 
