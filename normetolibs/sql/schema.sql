@@ -3,7 +3,7 @@ CREATE TABLE insightpm (version INT);
 INSERT INTO insightpm VALUES (1);
 CREATE TABLE insight_files (name VARCHAR(255) PRIMARY KEY, data LONGBLOB);
 
--- Area A: patients, family links, photos and insurance cards, comments, alerts, reminders, employees, audit.
+-- Patients, family links, photos and insurance cards, comments, alerts, reminders, employees, audit.
 -- patient.xml holds the other details by tag (email AA, chart number AB, newsletter AC, statements AD,
 -- speciality AE, referral AF, insurers aa/ba/ca); phones are stored "area-prefix-line".
 CREATE TABLE patient (acctid INT AUTO_INCREMENT PRIMARY KEY, family_id INT NOT NULL DEFAULT 0,
@@ -30,7 +30,7 @@ CREATE TABLE userlog (logid BIGINT AUTO_INCREMENT PRIMARY KEY, day DATE, time TI
   action INT, subaction INT, warn_level SMALLINT, acctid INT NOT NULL DEFAULT 0, notes TEXT, INDEX (day), INDEX (station));
 CREATE TABLE help_log (action INT NOT NULL, subaction INT NOT NULL, text TEXT, PRIMARY KEY (action, subaction));
 
--- Area B: appointments, employee work schedules (week patterns and day exceptions), open pages per host.
+-- Appointments, employee work schedules (week patterns and day exceptions), open pages per host.
 CREATE TABLE schedule (schedid INT AUTO_INCREMENT PRIMARY KEY, acctid INT, date DATE, time TIME, empid INT, showed TINYINT, signedin TINYINT, xml TEXT, reschedid INT, signedout TINYINT, leftMessage TINYINT);
 CREATE TABLE empsched (empid INT, day DATE, xml0 TEXT, xml1 TEXT, xml2 TEXT, xml3 TEXT, xml4 TEXT, xml5 TEXT, xml6 TEXT, PRIMARY KEY (empid, day));
 CREATE TABLE empschedday (empid INT, day DATE, dayxml TEXT, PRIMARY KEY (empid, day));
@@ -74,7 +74,7 @@ CREATE TABLE insurance (insid INT AUTO_INCREMENT PRIMARY KEY, name VARCHAR(255),
 CREATE TABLE hcfa_data (invoiceid INT NOT NULL, insid INT NOT NULL, xml TEXT, batch TINYINT NOT NULL DEFAULT 0, printed TINYINT NOT NULL DEFAULT 0, day DATE, empid INT, ts TIMESTAMP DEFAULT CURRENT_TIMESTAMP, PRIMARY KEY (invoiceid, insid));
 CREATE TABLE hcfa_print (invoiceid INT NOT NULL, insid INT NOT NULL, acctid INT, batchid INT NOT NULL DEFAULT 0, ts DATETIME DEFAULT CURRENT_TIMESTAMP, KEY (invoiceid, insid), KEY (ts));
 
--- Area E: records and files, recall, settings, letters and reports, phone notification setup.
+-- Records and files, recall, settings, letters and reports, phone notification setup.
 -- medcomp: exam records (rx 0) and prescriptions (rx 1), one of each per patient and day.
 CREATE TABLE medcomp (acctid INT NOT NULL, date DATE NOT NULL, rx TINYINT NOT NULL DEFAULT 0, xml LONGTEXT, PRIMARY KEY (acctid, date, rx));
 -- files: tbl 1 other patient files, 2 recall files, 3 medical record images.
@@ -98,7 +98,7 @@ INSERT INTO phonetype (name) VALUES ('Confirm Appt'), ('Reminder Appt'), ('Frame
 INSERT INTO phonemessage (ptid, name, `key`) SELECT t.ptid, m.name, m.k FROM phonetype t JOIN
   (SELECT 1 n, 'Intro' name, 0 k UNION SELECT 2, 'Confirm', 49 UNION SELECT 3, 'Cancel', 50 UNION SELECT 4, 'Record Prompt', 51 UNION SELECT 5, 'Thank You', 0 UNION SELECT 6, 'Invalid Key', 0) m ORDER BY t.ptid, m.n;
 
--- Area F: the practice's details (company) and its vendor-server settings (cpmu), one row each.
+-- The practice's details (company) and its vendor-server settings (cpmu), one row each.
 CREATE TABLE company (name VARCHAR(200) NOT NULL DEFAULT '', address VARCHAR(255) NOT NULL DEFAULT '',
   phone VARCHAR(30) NOT NULL DEFAULT '', password VARCHAR(100) NOT NULL DEFAULT '', mpassword VARCHAR(100) NOT NULL DEFAULT '',
   taxid VARCHAR(30) NOT NULL DEFAULT '', medgroup VARCHAR(30) NOT NULL DEFAULT '', regEmp TEXT, limitedEmp TEXT, mastEmp TEXT,

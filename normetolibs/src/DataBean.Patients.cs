@@ -6,7 +6,7 @@ using MySql.Data.MySqlClient;
 namespace normeto.libs
 {
     /// <summary>
-    /// DataBean, area A: the connection's own queries, patients, family links, photos and insurance cards.
+    /// The connection's own queries, patients, family links, photos and insurance cards.
     /// Other patient details live in patient.xml by tag (email AA, chart number AB, newsletter AC,
     /// statements AD, speciality AE, referral AF, insurers aa/ba/ca, contact's last name a).
     /// </summary>

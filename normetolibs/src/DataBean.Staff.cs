@@ -6,7 +6,7 @@ using MySql.Data.MySqlClient;
 namespace normeto.libs
 {
     /// <summary>
-    /// DataBean, area A: comments, alerts, reminders, employees and the user log.
+    /// Comments, alerts, reminders, employees and the user log.
     /// </summary>
     public partial class DataBean
     {
