@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class ContactOrder : FrameOrder
 	{
-		// Properties (vjc)
 		public string status;
 
 		public ContactOrder(int acctid, int fpid, java.sql.Date orderDt, java.sql.Date dueDT, string xml, java.sql.Date createDT, string status) : base(acctid, fpid, orderDt, dueDT, xml, createDT)

@@ -3,7 +3,6 @@ namespace normeto.libs
 	using System;
 	public class File : CNIcomponent
 	{
-		// Properties (vjc)
 		public int fid;
 		public int acctid;
 		public string filename;

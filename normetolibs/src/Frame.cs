@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class Frame : UPC
 	{
-		// Properties (vjc)
 		public string manufacturer;
 
 		public string collection;

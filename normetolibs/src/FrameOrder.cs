@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class FrameOrder : CNIcomponent
 	{
-		// Properties (vjc)
 		public int acctid;
 		public int fpid;
 		public java.sql.Date orderDt;

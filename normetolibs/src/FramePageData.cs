@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class FramePageData : CNIcomponent
 	{
-		// Properties (vjc)
 		public int acctid;
 		public int fpid;
 		public java.sql.Date day;

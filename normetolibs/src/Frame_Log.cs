@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class Frame_Log
 	{
-		// Properties (vjc)
 		public int fpid;
 		public int acctid;
 		public java.sql.Date day;

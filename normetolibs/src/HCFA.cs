@@ -5,7 +5,6 @@ namespace normeto.libs
 	/// </summary>
 	public class HCFA
 	{
-		// Properties (vjc)
 		public int ins_num;
 		public Patient p;
 		public Invoice inv;

@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class HCFA_chiro : HCFA
 	{
-		// Properties (vjc)
 		public System.Collections.ArrayList trans;
 
 		/// <summary>

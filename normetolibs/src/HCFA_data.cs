@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class HCFA_data
 	{
-		// Properties (vjc)
 		public int invoiceid;
 		public int insid;
 		public string xml;

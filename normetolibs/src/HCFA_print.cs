@@ -5,7 +5,6 @@ namespace normeto.libs
 	/// </summary>
 	public class HCFA_print
 	{
-		// Properties (vjc)
 		public int invoiceid;
 		public int insid;
 		public int acctid;

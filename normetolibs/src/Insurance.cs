@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class Insurance : CNIcomponent
 	{
-		// Properties (vjc)
 		public int insid;
 		public string xml;
 

@@ -5,7 +5,6 @@ namespace normeto.libs
 	/// </summary>
 	public class Manufacturer
 	{
-		// Properties (vjc)
 		public int manid;
 		public string name;
 		public string contactnum;

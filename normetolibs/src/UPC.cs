@@ -2,7 +2,6 @@ namespace normeto.libs
 {
 	public class UPC : CNIcomponent
 	{
-		// Properties (vjc)
 		public int cniframeid;
 		public long upc;
 		public int quantity;
