@@ -59,7 +59,7 @@ namespace normeto.libs
 				long length = file.length();
 				// A file of more than 2147483647 bytes cannot fit in an int-sized array, so null is
 				// returned instead of the contents.
-				if (length > 2147483647L)
+				if (length > int.MaxValue)
 				{
 					global::System.Console.Out.WriteLine("File is too large to process");
 					return null;
