@@ -135,8 +135,6 @@ namespace java.lang
         public StringBuffer append(string s) { sb.Append(s); return this; }
         public override string ToString() { return sb.ToString(); }
     }
-
-    public class NegativeArraySizeException : global::System.Exception { }
 }
 
 namespace java.io
