@@ -1275,7 +1275,7 @@ namespace normeto.libs {
     /// checks to make sure the doctor exists in the database and can write prescriptions.
     /// </summary>
     public virtual bool checkUser(string last, string first) {
-      return data.checkUser(last,first) != 0 ? true : false;
+      return data.checkUser(last,first) != 0;
     }
     public virtual int getUser(string last, string first) {
       return data.checkUser(last,first);
