@@ -253,7 +253,7 @@ catch(Exception e)
 			mTAPIEx.OnConnected += new AxTAPIEXLib._ITAPIExEvents_OnConnectedEventHandler(mTAPIEx_OnConnected);
 			mTAPIEx.OnDebug += new AxTAPIEXLib._ITAPIExEvents_OnDebugEventHandler(mTAPIEx_OnDebug);
 			mTAPIEx.OnPlayBackComplete += new AxTAPIEXLib._ITAPIExEvents_OnPlayBackCompleteEventHandler(mTAPIEx_OnPlayBackComplete);
-			mTAPIEx.OnRecordTimeOut += new AxTAPIEXLib._ITAPIExEvents_OnRecordTimeOutEventHandler(this.axTAPIExCtl1_OnRecordTimeOut);
+			mTAPIEx.OnRecordTimeOut += new AxTAPIEXLib._ITAPIExEvents_OnRecordTimeOutEventHandler(mTAPIEx_OnRecordTimeOut);
 			mTAPIEx.OnCallStateChange += new AxTAPIEXLib._ITAPIExEvents_OnCallStateChangeEventHandler(mTAPIEx_OnCallStateChange);
 			mTAPIEx.OnBusy += new AxTAPIEXLib._ITAPIExEvents_OnBusyEventHandler(mTAPIEx_OnBusy);
 			mTAPIEx.OnDTMFTimeOut += new AxTAPIEXLib._ITAPIExEvents_OnDTMFTimeOutEventHandler(mTAPIEx_OnDTMFTimeOut);
@@ -927,7 +927,7 @@ threadMonitor.waitForDTMForPlayBackCancel.Reset();
 		}
 
 
-		private void axTAPIExCtl1_OnRecordTimeOut(object sender, AxTAPIEXLib._ITAPIExEvents_OnRecordTimeOutEvent e)
+		private void mTAPIEx_OnRecordTimeOut(object sender, AxTAPIEXLib._ITAPIExEvents_OnRecordTimeOutEvent e)
 		{
 // con is set to 1 so that a wait in dialContact which checks con == -1 treats the timeout as a
 // response.
