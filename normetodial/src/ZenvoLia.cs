@@ -33,7 +33,7 @@ namespace normeto.dial
 		private bool lineOpen;
 		//used to maintain a connection between the calling tapi dll and the async calls in tapi dll c side.
 		private ThreadHelper threadMonitor;
-		private int con;
+		private int pressedKey;
 		private int status;
 		private int dial_status;
 		
@@ -692,24 +692,24 @@ output("Call Passed: " + results);
 				currCall.DTMF_TimeOut = 6000;
 bw.ReportProgress(20, "Playing Intro message...");
 				PlaySound(ph[0].filename, callnumber);
-				con=-1;
+				pressedKey=-1;
 				threadMonitor.waitForDTMForPlayBackCancel.Reset();
-				// con is cleared to -1 before each wait; a key press sets it, while playback
+				// pressedKey is cleared to -1 before each wait; a key press sets it, while playback
 				// ending leaves it at -1, so "signalled and still -1" means the intro finished
 				// with no key pressed. Three such plays in a row end the call.
-				if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && con==-1)
+				if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && pressedKey==-1)
 				{
 output("Play Intro 2 Again:");
 status=-16;
  threadMonitor.waitForDTMForPlayBackCancel.Reset();
 					PlaySound(ph[0].filename, callnumber);
-					if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && con==-1)
+					if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && pressedKey==-1)
 					{
 						status = -26;
 						threadMonitor.waitForDTMForPlayBackCancel.Reset();
 output("Play Intro 3 Again:");
 					PlaySound(ph[0].filename, callnumber);
-					if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && con==-1)
+					if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && pressedKey==-1)
 					{
 					if(currCall.CallState!=16384)
 					{
@@ -730,12 +730,12 @@ bw.ReportProgress(20, "Played Message 3 times:  No Repsonse");
 				// call is dropped with status 10.
 				for(int y=0;y<5;y++)
 				{
-output("got feedback" + con);
+output("got feedback" + pressedKey);
 currCall.StopPlayBack();
 					// Keys are matched in order confirm, cancel, record; ph slots 1 to 3 may be
 					// null, and a null slot is skipped so its key falls through to the invalid key
 					// branch.
-					if(ph[1]!=null && con==ph[1].key)
+					if(ph[1]!=null && pressedKey==ph[1].key)
 					{
 						status = 1;
 						PlaySound(ph[1].filename, callnumber);
@@ -752,7 +752,7 @@ output("return confirm results");
 						return;
 					}
 					
-					else if(ph[2]!=null && con==ph[2].key)
+					else if(ph[2]!=null && pressedKey==ph[2].key)
 					{
 						status = 2;
 						
@@ -770,7 +770,7 @@ output("return cancel results");
 						return;
 					}
 					
-					else if(ph[3]!=null && con==ph[3].key)
+					else if(ph[3]!=null && pressedKey==ph[3].key)
 					{
 						status = 3;
 output("play record");
@@ -814,14 +814,14 @@ output("return recorded message");
 					} 
 					else if (ph[5]!=null)
 					{
-						// con other than -1 here is a key matching none of the slots; -1 means the
+						// pressedKey other than -1 here is a key matching none of the slots; -1 means the
 						// previous wait ended without a key.
-						if(con!=-1)
+						if(pressedKey!=-1)
 						{
-output("play invalid key "+con);
+output("play invalid key "+pressedKey);
 							
 							bw.ReportProgress(20, "Playing invalid key message...");
-							con=-1;
+							pressedKey=-1;
 							PlaySound(ph[5].filename, callnumber);
 							
 							threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
@@ -830,7 +830,7 @@ output("play invalid key "+con);
 							// A key pressed during the invalid key message stops that playback,
 							// then waits again for the playback complete signal before replaying
 							// the intro.
-							if(con!=-1)
+							if(pressedKey!=-1)
 							{
 						
 							currCall.StopPlayBack();
@@ -838,15 +838,15 @@ output("play invalid key "+con);
 								threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
 								threadMonitor.waitForDTMForPlayBackCancel.Reset();
 							}
-							if(con==-1)
+							if(pressedKey==-1)
 							{
 output("play invalid key INTRO");
 								bw.ReportProgress(20, "Playing Intro Again...");
-								con =-1;
+								pressedKey =-1;
 								PlaySound(ph[0].filename, callnumber);
 								threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
 								threadMonitor.waitForDTMForPlayBackCancel.Reset();
-								if(con!=-1)
+								if(pressedKey!=-1)
 								{
 							
 								currCall.StopPlayBack();
@@ -858,15 +858,15 @@ output("play invalid key INTRO");
 						}
 						else
 						{
-output("play Intro?? " + con);
+output("play Intro?? " + pressedKey);
 							bw.ReportProgress(20, "Playing Intro Again...");
 							PlaySound(ph[0].filename, callnumber);
 							
-							con=-1;
+							pressedKey=-1;
 							threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
 							threadMonitor.waitForDTMForPlayBackCancel.Reset();
 						
-							if(con!=-1)
+							if(pressedKey!=-1)
 							{
 						
 							currCall.StopPlayBack();
@@ -885,7 +885,7 @@ output("play Intro?? " + con);
 			{
 output("got error " + e);
 			}
-output("return results " + con);	
+output("return results " + pressedKey);	
 							threadMonitor.getBatchResults.Set();
 		}
 
@@ -929,10 +929,10 @@ threadMonitor.waitForDTMForPlayBackCancel.Reset();
 
 		private void mTAPIEx_OnRecordTimeOut(object sender, AxTAPIEXLib._ITAPIExEvents_OnRecordTimeOutEvent e)
 		{
-// con is set to 1 so that a wait in dialContact which checks con == -1 treats the timeout as a
+// pressedKey is set to 1 so that a wait in dialContact which checks pressedKey == -1 treats the timeout as a
 // response.
 output("record timeout!");
-			con = 1;
+			pressedKey = 1;
 			threadMonitor.waitForDTMForPlayBackCancel.Set();
 			threadMonitor.m_Eventonrecordcomplete.Set();
 		}
@@ -996,8 +996,8 @@ currCall.Drop();
 
 		private void mTAPIEx_OnDTMF(object sender, AxTAPIEXLib._ITAPIExEvents_OnDTMFEvent e)
 		{
-			con = e.keyCode;
-output("key pressed " + con);
+			pressedKey = e.keyCode;
+output("key pressed " + pressedKey);
 			threadMonitor.waitForDTMForPlayBackCancel.Set();
 		}
 
