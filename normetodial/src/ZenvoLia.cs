@@ -42,7 +42,7 @@ namespace normeto.dial
 private PhoneHelper[] ph;
 		private System.EventHandler eh;
 private System.Threading.Thread t;
-private System.IO.FileStream fs;
+private System.IO.FileStream logFile;
 private object logLock = new object();
 private int counter;
 private System.ComponentModel.BackgroundWorker bw;
@@ -100,14 +100,14 @@ private void output(string text)
 {
 lock(logLock)
 {
-if(fs ==null)
+if(logFile ==null)
 {
-	fs = new FileStream("pd_" + DateTime.Now.ToString("dd_MM_yy_h_mm_tt") + ".txt", FileMode.Create);
+	logFile = new FileStream("pd_" + DateTime.Now.ToString("dd_MM_yy_h_mm_tt") + ".txt", FileMode.Create);
 
 }
 	
-byte[] output = new ASCIIEncoding().GetBytes(Thread.CurrentThread.Name  + " "  + text + "\r\n");
-fs.Write(output, 0, output.Length);
+byte[] bytes = new ASCIIEncoding().GetBytes(Thread.CurrentThread.Name  + " "  + text + "\r\n");
+logFile.Write(bytes, 0, bytes.Length);
 }
 					
 }
@@ -119,10 +119,10 @@ fs.Write(output, 0, output.Length);
 		{
 try
 {
-	if(fs!=null)
+	if(logFile!=null)
 	{
-		fs.Flush();
-		fs.Close();
+		logFile.Flush();
+		logFile.Close();
 	}
 }
 catch(Exception e)
