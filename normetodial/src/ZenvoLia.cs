@@ -40,7 +40,7 @@ namespace normeto.dial
 		private TAPIEXLib.ITAPILine currLine;
 		private TAPIEXLib.ITAPICall currCall;
 private PhoneHelper[] ph;
-		private System.EventHandler eh;
+		private System.EventHandler callDoneHandler;
 private System.Threading.Thread t;
 private System.IO.FileStream logFile;
 private object logLock = new object();
@@ -53,7 +53,7 @@ private System.ComponentModel.BackgroundWorker bw;
 			stime = System.DateTime.Now;
 		
 				ph =_ph;
-				eh = _eh;
+				callDoneHandler = _eh;
 			threadMonitor = new ThreadHelper();
 			 
 			InitializeComponent();
@@ -617,8 +617,8 @@ bw.ProgressChanged += new ProgressChangedEventHandler(progChange);
 			threadMonitor.StartThread();
 			threadMonitor.getBatchResults.WaitOne();
 output("Results from Batch");
-if(eh!=null)
-eh.DynamicInvoke(new object[]{CbLines.Text, null});
+if(callDoneHandler!=null)
+callDoneHandler.DynamicInvoke(new object[]{CbLines.Text, null});
 // stime is pushed 20 seconds ahead to cover the sleep below, so timer1_Tick reads the elapsed time
 // as negative and does not fire its 40 and 200 second timeouts during re-initialisation.
 stime = System.DateTime.Now.AddMilliseconds(20000.0);
