@@ -10,7 +10,7 @@ namespace normeto.dial
 	public class ThreadHelper
 	{
 		public ManualResetEvent makeCall = new ManualResetEvent(false);
-		public ManualResetEvent m_Eventoncom = new ManualResetEvent(false);
+		public ManualResetEvent m_Eventonerror = new ManualResetEvent(false);
 		public ManualResetEvent waitForDTMForPlayBackCancel = new ManualResetEvent(false);
 		public ManualResetEvent m_Eventonrecordcomplete = new ManualResetEvent(false);
 		public ManualResetEvent m_Eventontimeout = new ManualResetEvent(false);
@@ -21,7 +21,7 @@ namespace normeto.dial
 
 		public void Reset()
 		{
-			foreach (ManualResetEvent e in new[] { makeCall, m_Eventoncom, waitForDTMForPlayBackCancel, m_Eventonrecordcomplete, m_Eventontimeout, getBatchResults })
+			foreach (ManualResetEvent e in new[] { makeCall, m_Eventonerror, waitForDTMForPlayBackCancel, m_Eventonrecordcomplete, m_Eventontimeout, getBatchResults })
 				e.Reset();
 		}
 

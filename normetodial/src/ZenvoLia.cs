@@ -531,7 +531,7 @@ output("makecall " + phoneNumber);
 					return -1;
 				}
 				threadMonitor.makeCall.Reset();
-				threadMonitor.m_Eventoncom.Reset();
+				threadMonitor.m_Eventonerror.Reset();
 label3.Text = "Dialing Number.. " + phoneNumber;
 
 currCall = currLine.MakeCall(phoneNumber);
@@ -557,7 +557,7 @@ output("status "+ dial_status);
 label3.Text = "Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString();
 output("Dial Failed: try again " + e);
 				threadMonitor.makeCall.Reset();
-				threadMonitor.m_Eventoncom.Reset();
+				threadMonitor.m_Eventonerror.Reset();
 				label3.Text = "Dialing Number.. " + phoneNumber;
 
 				output("Dialing " + phoneNumber);
@@ -954,7 +954,7 @@ output("error signal tapiex " + e);
 
 			dial_status = -1;
 			timer2.Enabled = false;
-			threadMonitor.m_Eventoncom.Set();
+			threadMonitor.m_Eventonerror.Set();
 			threadMonitor.makeCall.Set();
 		}
 
