@@ -344,21 +344,19 @@ catch(Exception e)
 				output("Started Loader");
 				mTAPIEx.initialize();
 
-				TAPIEXLib.ITAPILine b;
-				foreach(TAPIEXLib.ITAPILine a in mTAPIEx.Lines)
+				foreach(TAPIEXLib.ITAPILine line in mTAPIEx.Lines)
 				{
-					b = a;
 					// Only lines that can generate or monitor digits are kept, and of these only
 					// those with the exact device name below are listed.
-					if((Convert.ToDouble(b.Caps.GenerateDigitModes) != 0) | (Convert.ToDouble(b.Caps .MonitorDigitModes) != 0))
+					if((Convert.ToDouble(line.Caps.GenerateDigitModes) != 0) | (Convert.ToDouble(line.Caps .MonitorDigitModes) != 0))
 					{
-						CLineDevice lines = new CLineDevice();
-						lines.m_Name = b .DeviceName;
+						CLineDevice device = new CLineDevice();
+						device.m_Name = line.DeviceName;
 
-if(lines.m_Name.Equals("Hi-Phone Device"))
+if(device.m_Name.Equals("Hi-Phone Device"))
 {
-						lines.m_ID = b .DeviceID;
-						CbLines.Items.Add(lines);
+						device.m_ID = line.DeviceID;
+						CbLines.Items.Add(device);
 }
 					}
 				}
