@@ -348,7 +348,7 @@ catch(Exception e)
 				{
 					// Only lines that can generate or monitor digits are kept, and of these only
 					// those with the exact device name below are listed.
-					if((Convert.ToDouble(line.Caps.GenerateDigitModes) != 0) | (Convert.ToDouble(line.Caps .MonitorDigitModes) != 0))
+					if((line.Caps.GenerateDigitModes != 0) | (line.Caps.MonitorDigitModes != 0))
 					{
 						CLineDevice device = new CLineDevice();
 						device.m_Name = line.DeviceName;
