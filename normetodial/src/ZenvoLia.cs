@@ -385,15 +385,15 @@ output("Modem Selected");
 			if(CbLines.SelectedIndex < 0)
 				return;
 			
-			CLineDevice c = (CLineDevice)CbLines.SelectedItem;
+			CLineDevice device = (CLineDevice)CbLines.SelectedItem;
 			if(currLine!=null && currLine.Opened==1)
 				currLine.Close();
 		
-			currLine = mTAPIEx.GetLineFromDeviceID(c.m_ID);
+			currLine = mTAPIEx.GetLineFromDeviceID(device.m_ID);
 
 	// This device plays and records audio through its own wave device class rather than the modem
 	// default.
-	if(c.m_Name.Equals("Hi-Phone Device"))
+	if(device.m_Name.Equals("Hi-Phone Device"))
 		{
 			mTAPIEx.WavePlayDeviceClass="Hi-Phone Desktop USB";
 			mTAPIEx.WaveRecordDeviceClass="Hi-Phone Desktop USB";
@@ -403,16 +403,16 @@ output("Modem Selected");
 			lineOpen = currLine.Open();		
 			if(!lineOpen)
 			{
-				label3.Text = c.m_Name + " cannot be initialized.  Please verify it is working properly, or try a different modem.";
+				label3.Text = device.m_Name + " cannot be initialized.  Please verify it is working properly, or try a different modem.";
 				button1.Visible=false;
-				output(c.m_Name + " Not Open");
+				output(device.m_Name + " Not Open");
 				
 
 			}
 			else
 			{
 				button1.Visible =true;
-				output(c.m_Name + " Open");
+				output(device.m_Name + " Open");
 			}
 		}
 
