@@ -564,7 +564,7 @@ output("Dial Failed: try again " + e);
 output("status "+ dial_status);
 				return dial_status;
 				}
-				catch(Exception dsfds1)
+				catch(Exception retryError)
 				{
 				label3.Text = "Failed: Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString();
 				}
