@@ -1053,7 +1053,7 @@ bool timeout;
 		{
 // Ticks are 100 ns, so dividing by 10,000,000 gives whole seconds; for example 45,000,000,000
 // ticks apart is 4500 seconds.
-int stop = (int) ((System.DateTime.Now.Ticks - stime.Ticks)/10000000);
+int stop = (int) ((System.DateTime.Now.Ticks - stime.Ticks)/TimeSpan.TicksPerSecond);
 
 if(stop<40 && timeout)
 {
