@@ -1053,13 +1053,13 @@ bool timeout;
 		{
 // Ticks are 100 ns, so dividing by 10,000,000 gives whole seconds; for example 45,000,000,000
 // ticks apart is 4500 seconds.
-int stop = (int) ((System.DateTime.Now.Ticks - stime.Ticks)/TimeSpan.TicksPerSecond);
+int seconds = (int) ((System.DateTime.Now.Ticks - stime.Ticks)/TimeSpan.TicksPerSecond);
 
-if(stop<40 && timeout)
+if(seconds<40 && timeout)
 {
 	timeout=false;
 }
-if(stop>=40 && !timeout)
+if(seconds>=40 && !timeout)
 {
 	timeout=true;
 
@@ -1067,7 +1067,7 @@ dial_status = -3;
 output("timed out >40 sec");
 					threadMonitor.makeCall.Set();
 }
-if(stop>200)
+if(seconds>200)
 {
 try
 {
@@ -1078,7 +1078,7 @@ catch(Exception ex)
 output("timed out >200 sec");
 				threadMonitor.getBatchResults.Set();
 }
-label4.Text=  stop + "";
+label4.Text=  seconds + "";
 		}
 
 		private void mTAPIEx_OnRecordComplete(object sender, AxTAPIEXLib._ITAPIExEvents_OnRecordCompleteEvent e)
