@@ -467,9 +467,9 @@ output("button1_Click");
 			try
 			{
 				output("Reset 2" + currCall);
-				// 16384 is the call state the code treats as already ended, so Drop is skipped for
+				// CALLSTATE_DISCONNECTED is the call state the code treats as already ended, so Drop is skipped for
 				// it here and throughout.
-				if(currCall!=null && currCall.CallState!=16384)
+				if(currCall!=null && currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 				{
 		currCall.StopRecord();
 
@@ -651,7 +651,7 @@ output("dial Contact");
 				if(results < 0)
 				{
 output("Call Failed: " + results);
-					if(currCall!=null && currCall.CallState!=16384)
+					if(currCall!=null && currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 					currCall.Drop();
 					if (results != -5)
 					{
@@ -709,7 +709,7 @@ output("Play Intro 3 Again:");
 					PlaySound(ph[0].filename, callnumber);
 					if(threadMonitor.waitForDTMForPlayBackCancel.WaitOne() && pressedKey==-1)
 					{
-					if(currCall.CallState!=16384)
+					if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 					{
 					currCall.Drop();
 					}
@@ -740,7 +740,7 @@ currCall.StopPlayBack();
 output("play confirm");
 bw.ReportProgress(20, "Playing confirmation...");
 						threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
-						if(currCall.CallState!=16384)
+						if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 						currCall.Drop();
 bw.ReportProgress(20, "Confirmed...");
 output("return confirm results");
@@ -758,7 +758,7 @@ output("play cancel");
 						PlaySound(ph[2].filename, callnumber);
 						threadMonitor.waitForDTMForPlayBackCancel.WaitOne();
 						
-							if(currCall.CallState!=16384)
+							if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 											currCall.Drop();
 						
 bw.ReportProgress(20, "Playing cancellation message...");
@@ -800,7 +800,7 @@ output("play thanks");
 output("return results");
 							threadMonitor.waitForDTMForPlayBackCancel.Reset();
 						}
-							if(currCall.CallState!=16384)
+							if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 							currCall.Drop();
 
 bw.ReportProgress(20, "Message Recorded...  (saving audio and re-initializing)");
@@ -876,7 +876,7 @@ output("play Intro?? " + pressedKey);
 					}
 				}
 				status = 10; 
-				if(currCall.CallState!=16384)
+				if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 							currCall.Drop();
 			}
 			catch (Exception e)
@@ -912,7 +912,7 @@ if(!File.Exists(file))
 
 threadMonitor.waitForDTMForPlayBackCancel.Reset();
 			}
-			if(currCall.CallState!=16384)
+			if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 			{
 				// played is raised before PlaybackFile and lowered in OnPlayBackComplete, floored
 				// at 0 there.
@@ -986,7 +986,7 @@ output("disconnect tapiex");
 			threadMonitor.getBatchResults.Set();
 			threadMonitor.waitForDTMForPlayBackCancel.Set();
 txtphno.Text="";
-if(currCall.CallState!=16384)
+if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 {
 currCall.Drop();
 }
@@ -1023,7 +1023,7 @@ output("ring detected");
 		{
 output("end call");
 			threadMonitor.m_Eventontimeout.Set();
-			if(currCall.CallState!=16384)
+			if(currCall.CallState!=(int)TAPIEXLib.TAPI_CALLSTATE.CALLSTATE_DISCONNECTED)
 			{
 			currCall.Drop();
 			}
