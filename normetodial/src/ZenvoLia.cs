@@ -432,7 +432,7 @@ output("button1_Click");
 			try
 			{
 				output("Make One Call");
-				int results = makeBatchCall(txtphno.Text,ph,"message.wav");
+				makeBatchCall(txtphno.Text,ph,"message.wav");
 
 			}
 			catch (Exception e)
@@ -965,8 +965,7 @@ output("connected tapiex");
 		}
 		private void mTAPIEx_OnDebug(object sender, AxTAPIEXLib._ITAPIExEvents_OnDebugEvent e)
 		{
-				string s = e.msg;
-				TxtLog.Text = s + "\r\n" + TxtLog.Text;
+				TxtLog.Text = e.msg + "\r\n" + TxtLog.Text;
 		}
 
 
