@@ -1037,8 +1037,8 @@ txtphno.Text="";
 
 		private void mTAPIEx_OnCallStateChange(object sender, AxTAPIEXLib._ITAPIExEvents_OnCallStateChangeEvent e)
 		{
-output("call state " + ((TAPIEXLib.ITAPICall)e.m_Call).CallStateString);
-			label3.Text = "Call State:" + ((TAPIEXLib.ITAPICall)e.m_Call).CallStateString;
+output("call state " + e.m_Call.CallStateString);
+			label3.Text = "Call State:" + e.m_Call.CallStateString;
 		}	
 DateTime stime ;
 int played;
