@@ -22,7 +22,7 @@ namespace normeto.tests
             new Thread(() => { form = make(); IntPtr h = form.Handle; made.Set(); Application.Run(form); }).Start();
             made.WaitOne();
             form.Invoke((Action)(() => { }));
-            Thread.Sleep(500); // lets it finish showing: the dialer's worker threads set its controls directly
+            Thread.Sleep(500); // lets it finish showing before the dialer uses it
             return form;
         }
 

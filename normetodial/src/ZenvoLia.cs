@@ -63,8 +63,8 @@ private System.ComponentModel.BackgroundWorker bw;
 			}
 			Loader();
 
-// Turned off because the worker thread and TAPI events update controls directly; this is set only
-// in this constructor.
+// Turned off because the worker threads still read controls and start and stop the timers
+// directly; this is set only in this constructor.
 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 		}
 public ZenvoLia(string modem)
@@ -437,10 +437,9 @@ output("button1_Click");
 			}
 			catch (Exception e)
 			{
-				label3.Text = "Unable to make the test call.  Error: " + e.ToString();
+				Invoke(new Action(() => label3.Text = "Unable to make the test call.  Error: " + e.ToString()));
 			}
-			button1.Enabled=true;
-			txtphno.Enabled = true;
+			Invoke(new Action(() => { button1.Enabled=true; txtphno.Enabled = true; }));
 		}
 
 
@@ -530,7 +529,7 @@ output("makecall " + phoneNumber);
 				}
 				threadMonitor.makeCall.Reset();
 				threadMonitor.m_Eventonerror.Reset();
-label3.Text = "Dialing Number.. " + phoneNumber;
+bw.ReportProgress(20, "Dialing Number.. " + phoneNumber);
 
 currCall = currLine.MakeCall(phoneNumber);
 output("dialing " + phoneNumber);
@@ -552,11 +551,11 @@ output("status "+ dial_status);
 				// throws, the method falls through to return -6.
 				try
 				{
-label3.Text = "Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString();
+bw.ReportProgress(20, "Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString());
 output("Dial Failed: try again " + e);
 				threadMonitor.makeCall.Reset();
 				threadMonitor.m_Eventonerror.Reset();
-				label3.Text = "Dialing Number.. " + phoneNumber;
+				bw.ReportProgress(20, "Dialing Number.. " + phoneNumber);
 
 				output("Dialing " + phoneNumber);
 				currCall = currLine.MakeCall(phoneNumber);
@@ -566,7 +565,7 @@ output("status "+ dial_status);
 				}
 				catch(Exception retryError)
 				{
-				label3.Text = "Failed: Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString();
+				bw.ReportProgress(20, "Failed: Unable to Dial Phone Number.  Error: Possibly someone calling inbound on this line.  =>" + e.ToString());
 				}
 			}
 output("Failed Dialing -6");
@@ -601,7 +600,7 @@ label3.Text = e.UserState.ToString();
 		{
 output("Make Batch.. start timer1");	
 			timer1.Start();
-			txtphno.Text = phoneNumber; 
+			Invoke(new Action(() => txtphno.Text = phoneNumber));
 			threadMonitor.Reset();
 			Reset();
 bw = new BackgroundWorker();
@@ -684,8 +683,7 @@ bw.ReportProgress(20, "Busy Signal.");
 output("Call Passed: " + results);
 				timer2.Stop();
 				timer2.Enabled = false;
-				button1.Enabled=false;
-				txtphno.Enabled = false;
+				Invoke(new Action(() => { button1.Enabled=false; txtphno.Enabled = false; }));
 
 				currCall.DTMF_TimeOut = 6000;
 bw.ReportProgress(20, "Playing Intro message...");
